@@ -56,7 +56,7 @@ public static partial class Scenes
 		home.shopMenuButton = Obj("ShopMenuButton", home.shopPanel);
 		home.cassleMenuButton = Obj("CassleMenuButton", home.CasselePanel);
 		home.templeMenuButton = Obj("TempleMenuButton", home.TemplePanel);
-		home.tyutorealControoler = Obj("TyutorealControoler", home.tyutorealPanel, false);
+		home.tyutorealControoler = Obj("TyutorealControoler", t.root, false);
 		home.levelUpWindow = Obj("LevelUpWindow", home.traningPanel, false);
 		home.teamWindow = Obj("TeamWindow", t.root, false);
 		home.jugeButton = Obj("JugeButton", t.root, false);

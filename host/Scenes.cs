@@ -26,6 +26,8 @@ public static partial class Scenes
 	static void BuildOpningEvent()
 	{
 		GameObject root = Obj("UI Root");
+		AddRoot(root);
+		AddBgm();
 		OpningEventControoler oc = Obj<OpningEventControoler>("OpningEventControoler", root);
 		oc.audio = Add<AudioSource>(oc.gameObject);
 		oc.audio.clip = new AudioClip { name = "opening" };
@@ -59,6 +61,8 @@ public static partial class Scenes
 	static void BuildEvent(bool special)
 	{
 		GameObject root = Obj("UI Root");
+		AddRoot(root);
+		AddBgm();
 		EventController ec = Obj<EventController>("EventController", root);
 		eventScene = new EventScene { controller = ec };
 		ec.soundControoler = Sound(root);

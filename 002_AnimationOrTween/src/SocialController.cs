@@ -24,6 +24,9 @@ public class SocialController : MonoBehaviour {
     private string postURL = "https://game-site.example/ja/";
     private string postURLEn = "https://game-site.example/en/";
 
+    private string lineShareURL = "http://line.me/R/msg/text/?";
+    private string twitterShareURL = "https://twitter.com/intent/tweet?text=";
+
     private string reviewURLiOS = "https://itunes.apple.com/us/app/the-order-of-the-holy-grail/id000000000";
     private string reviewURLAndroid = "https://play.google.com/store/apps/details?id=com.example.dungeongame";
 
@@ -37,6 +40,7 @@ public class SocialController : MonoBehaviour {
         } else {
             EventUrl	= postTextEn + this.postHushEN;
         }
+        Application.OpenURL(lineShareURL + WWW.EscapeURL(EventUrl));
     }
 
     //twitterに投稿
@@ -48,6 +52,7 @@ public class SocialController : MonoBehaviour {
         } else {
             EventUrl	= postTextEn + this.postHushEN + postURLEn;
         }
+        Application.OpenURL(twitterShareURL + WWW.EscapeURL(EventUrl));
     }
 
     //ラインに投稿(エンディング)
@@ -61,6 +66,7 @@ public class SocialController : MonoBehaviour {
         } else {
             EventUrl	= this.endingPostTextEn + PlayerPrefs.GetInt("GetItemNum") + this.postHushEN + this.postURLEn;
         }
+        Application.OpenURL(lineShareURL + WWW.EscapeURL(EventUrl));
     }
 
     //twitterに投稿(エンディング)
@@ -71,6 +77,7 @@ public class SocialController : MonoBehaviour {
         } else {
             EventUrl	= this.endingPostTextEn + PlayerPrefs.GetInt("GetItemNum") + this.postHushEN + this.postURLEn;
         }
+        Application.OpenURL(twitterShareURL + WWW.EscapeURL(EventUrl));
     }
 
     //ラインに投稿(ゲームオーバー)
@@ -149,6 +156,7 @@ public class SocialController : MonoBehaviour {
             // follows directly.
             EventUrl	= this.gameOverPostTextEn + strLocation + strLostItem + postHushEN + postURLEn;
         }
+        Application.OpenURL(lineShareURL + WWW.EscapeURL(EventUrl));
     }
 
     //twitterに投稿(ゲームオーバー)
@@ -212,6 +220,7 @@ public class SocialController : MonoBehaviour {
             }
             EventUrl	= this.gameOverPostTextEn + strLocation + strLostItem + postHushEN + postURLEn;
         }
+        Application.OpenURL(twitterShareURL + WWW.EscapeURL(EventUrl));
     }
 
 

@@ -229,3 +229,11 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 }
+
+namespace UnityEngine
+{
+	public class WWW
+	{
+		public static string EscapeURL(string s) { return System.Uri.EscapeDataString(s); }
+	}
+}
