@@ -67,9 +67,24 @@ public static partial class Scenes
 		Button("AppEnd", home.AppEndWindow, home);
 		Button("CloseAppEndWindow", home.AppEndWindow, home);
 		AddTownParts(t);
+		AddParty(t);
+		AddShop(t);
+		AddTraining(t);
+		AddCastle(t);
+		AddTemple(t);
+		AddAds(t);
+		AddDansionSelect(t);
 	}
 
+	// Each part of the town is built by the file of the part that brings it in.
 	static partial void AddTownParts(Town t);
+	static partial void AddParty(Town t);
+	static partial void AddShop(Town t);
+	static partial void AddTraining(Town t);
+	static partial void AddCastle(Town t);
+	static partial void AddTemple(Town t);
+	static partial void AddAds(Town t);
+	static partial void AddDansionSelect(Town t);
 
 	// A facility panel, hidden until opened, with its close button.
 	static GameObject Panel(string name, Town t, string close)

@@ -9,7 +9,8 @@ public static partial class Scenes
 	{
 		Engine.RegisterScene("Main", BuildMain);
 		Engine.RegisterScene("OpningEvent", BuildOpningEvent);
-		Engine.RegisterScene("Event", () => BuildEvent(false));
+		Engine.RegisterScene("Event", BuildEvent);
+		Engine.RegisterScene("SPEvent", BuildEvent);
 		RegisterMore();
 	}
 
@@ -58,7 +59,7 @@ public static partial class Scenes
 	}
 	public static EventScene eventScene;
 
-	static void BuildEvent(bool special)
+	static void BuildEvent()
 	{
 		GameObject root = Obj("UI Root");
 		AddRoot(root);
