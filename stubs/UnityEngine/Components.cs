@@ -109,12 +109,3 @@ namespace UnityEngine
 
 	public class Font : Object { }
 }
-
-namespace UnityEngine.SocialPlatforms
-{
-	// Stand-in for the platform's social API: the signed-in player.
-	public interface ILocalUser
-	{
-		bool authenticated { get; }
-	}
-}
