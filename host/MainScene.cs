@@ -66,6 +66,7 @@ public static partial class Scenes
 		home.AppEndWindow = Obj("AppEndWindow", t.root, false);
 		Button("AppEnd", home.AppEndWindow, home);
 		Button("CloseAppEndWindow", home.AppEndWindow, home);
+		AddShared(t);
 		AddTownParts(t);
 		AddParty(t);
 		AddShop(t);
