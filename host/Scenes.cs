@@ -11,10 +11,13 @@ public static partial class Scenes
 		Engine.RegisterScene("OpningEvent", BuildOpningEvent);
 		Engine.RegisterScene("Event", BuildEvent);
 		Engine.RegisterScene("SPEvent", BuildEvent);
-		RegisterMore();
+		Engine.RegisterScene("Dansion", () => BuildDansion());
+		Engine.RegisterScene("SPDansion", () => BuildSPDansion());
 	}
 
-	static partial void RegisterMore();
+	// The dungeon scenes are built by the files of the parts that bring them in.
+	static partial void BuildDansion();
+	static partial void BuildSPDansion();
 
 	// The art atlas of portraits and backgrounds: blank sprites under the names the game asks for.
 	static UIAtlas CharaAtlas()
