@@ -125,3 +125,43 @@ public class StoryHomeTests
 		Play.NoErrors();
 	}
 }
+
+public class SpecialStoryTests
+{
+	[Fact]
+	public void SpecialEventsPlayFromHomeInTurnAndTheThirdBringsUnit12()
+	{
+		Play.Home();
+		PlayerPrefs.SetInt("NormalGameEndFlg", 1);
+		PlayerPrefs.SetInt("CurrentEvent", 14);
+		PlayerPrefs.SetInt("NextEventID", -1);
+		Play.Fresh_Keep();
+		Assert.Equal("Event", Play.Scene);
+		Play.TapThrough();
+		Assert.Equal(1, PlayerPrefs.GetInt("CheckSPEventID"));
+		Assert.Equal(0, PlayerPrefs.GetInt("NextEventID"));
+		Play.Wait(1f);
+		Assert.Equal("Main", Play.Scene);
+
+		PlayerPrefs.SetInt("ClearSPDansion", 32);
+		Play.Fresh_Keep();
+		Assert.Equal("SPEvent", Play.Scene);
+		Play.TapThrough();
+		Assert.Equal(2, PlayerPrefs.GetInt("CheckSPEventID"));
+		Play.Fresh_Keep();
+		Assert.Equal("Main", Play.Scene);
+
+		PlayerPrefs.SetInt("DemonKingKillFlg62", 1);
+		int medals = PlayerPrefs.GetInt("StanbyBloodNum");
+		Play.Fresh_Keep();
+		Assert.Equal("SPEvent", Play.Scene);
+		Play.TapThrough();
+		Assert.Equal("Main", Play.Scene);
+		Assert.Equal(3, PlayerPrefs.GetInt("CheckSPEventID"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Unit12"));
+		Assert.Equal(376, PlayerPrefs.GetInt("UnitItem1_12"));
+		Assert.Equal(2090, PlayerPrefs.GetInt("UnitItem2_12"));
+		Assert.Equal(medals + 5, PlayerPrefs.GetInt("StanbyBloodNum"));
+		Play.NoErrors();
+	}
+}

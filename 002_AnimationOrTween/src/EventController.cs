@@ -554,12 +554,14 @@ public class EventController : MonoBehaviour {
 
 	public void EventEnd()
 	{
-		// A special event only moves CheckSPEventID forward, and the stage-select screen reads
-		// that ID. A story event instead copies NextEventID into CurrentEvent.
+		// A special event moves CheckSPEventID forward, and the stage-select screen reads that ID;
+		// it also clears a pending NextEventID, which would bring the player straight back here.
+		// A story event instead copies NextEventID into CurrentEvent.
 		if (spEventFLg)
 		{
 			int spNum = PlayerPrefs.GetInt("CheckSPEventID");
 			spNum++;
+			PlayerPrefs.SetInt("NextEventID", 0);
 
 			//次のステージでこのステージ選択を表示させる
 			PlayerPrefs.SetInt("CheckSPEventID", spNum);
