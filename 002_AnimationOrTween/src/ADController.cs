@@ -153,6 +153,7 @@ public class ADController : MonoBehaviour
         adMovierShow = false;
         adLoadEff[0].SetActive(false);
         adLoadEff[1].SetActive(false);
+        adWatchWindow.SetActive(false);
     }
 
     void GetReword()
