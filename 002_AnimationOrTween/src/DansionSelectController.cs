@@ -343,9 +343,8 @@ public class DansionSelectController : MonoBehaviour
         }
         if (flg)
         {
-            // This checks only SpecialDansionID and does not check DansionSpecialFlg, so a
-            // leftover ID above 33 also gates a normal start.
-            if (GlobalParam.SpecialDansionID > 33)
+            // Only a special start past ID 33 costs blood; a normal start ignores a leftover ID.
+            if (GlobalParam.DansionSpecialFlg && GlobalParam.SpecialDansionID > 33)
             {
                 // Same cost formula as ShowArratWindow, so the amount shown in the prompt is the
                 // amount checked here. A player holding exactly bloodCost may start.
@@ -389,7 +388,7 @@ public class DansionSelectController : MonoBehaviour
         {
             ChangeButtons[1].SetActive(true);
         }
-        else
+        else if (PlayerPrefs.GetInt("CheckSPEventID") > 0)
         {
             ChangeButtons[0].SetActive(true);
         }
