@@ -112,15 +112,15 @@ public class CassleControoler : MonoBehaviour {
 		}
 		text.gameObject.GetComponent<TypewriterEffect>().ResetToBeginning();
 
-		// The reset button appears only after a normal game end and only while the reset has never
-		// been used.
 		if(!menueButton.activeSelf){
 			menueButton.SetActive(true);
-			if(!PlayerPrefs.HasKey("MedalResetFlg") && PlayerPrefs.HasKey("NormalGameEndFlg")){
-				medalResetButton.SetActive(true);
-			}else{
-				medalResetButton.SetActive(false);
-			}
+		}
+		// The reset button appears only after a normal game end and only while the reset has never
+		// been used.
+		if(!PlayerPrefs.HasKey("MedalResetFlg") && PlayerPrefs.HasKey("NormalGameEndFlg")){
+			medalResetButton.SetActive(true);
+		}else{
+			medalResetButton.SetActive(false);
 		}
 	}
 

@@ -58,6 +58,30 @@ public class ItemData : MonoBehaviour {
 		SetItem(16, new int[] {0, 35, 8000, -1, 4, 0, 0, 0, 25, 0, 0, 2, 30}, "竜殺しの大剣", "Dragonslayer");
 		SetItem(17, new int[] {0, 28, 2500, -1, 3, 0, 0, -1, 0, 0, 0, 2, -20}, "呪われた剣", "Cursed Blade");
 		SetItem(18, new int[] {0, 24, 6000, 5, 4, 0, 3, 1, 20, 3, 1, -1, 0}, "賢者の杖", "Sage's Staff");
+		SetItem(19, new int[] {0, 12, 700, -1, 1, 0, 0, -1, 0, 0, 0, -1, 0}, "鉄の槍", "Iron Spear");
+		SetItem(20, new int[] {0, 18, 1600, 1, 2, 0, 0, -1, 0, 0, 0, -1, 0}, "長槍", "Long Spear");
+		SetItem(21, new int[] {0, 14, 1000, -1, 1, 0, 0, -1, 0, 0, 0, -1, 0}, "鋼の剣", "Steel Sword");
+		SetItem(22, new int[] {0, 20, 2200, 0, 2, 0, 0, -1, 0, 0, 0, -1, 0}, "大剣", "Greatsword");
+		SetItem(23, new int[] {0, 9, 500, -1, 0, 0, 4, -1, 0, 0, 0, -1, 0}, "細剣", "Rapier");
+		SetItem(24, new int[] {0, 11, 650, 2, 1, 0, 4, -1, 0, 0, 0, -1, 0}, "曲刀", "Scimitar");
+		SetItem(25, new int[] {0, 7, 250, 0, 0, 0, 1, -1, 0, 0, 0, -1, 0}, "石の斧", "Stone Axe");
+		SetItem(26, new int[] {0, 19, 1800, 0, 2, 0, 1, -1, 0, 0, 0, -1, 0}, "鋼の斧", "Steel Axe");
+		SetItem(27, new int[] {0, 9, 450, 4, 0, 0, 2, -1, 0, 0, 1, -1, 0}, "狩人の弓", "Hunter's Bow");
+		SetItem(28, new int[] {0, 16, 1700, 4, 2, 0, 2, -1, 0, 0, 1, -1, 0}, "鋼の弓", "Steel Bow");
+		SetItem(29, new int[] {0, 6, 300, 5, 0, 0, 3, -1, 0, 0, 0, -1, 0}, "樫の杖", "Oak Staff");
+		SetItem(30, new int[] {0, 14, 2000, 5, 2, 0, 3, -1, 0, 0, 0, -1, 0}, "水晶の杖", "Crystal Staff");
+		SetItem(31, new int[] {0, 7, 350, 2, 0, 0, 4, -1, 0, 0, 0, -1, 0}, "投げナイフ", "Throwing Knife");
+		SetItem(32, new int[] {0, 17, 2600, 2, 3, 0, 4, -1, 0, 0, 0, -1, 0}, "影の短剣", "Shadow Dagger");
+		SetItem(33, new int[] {0, 13, 900, 3, 1, 0, 5, -1, 0, 0, 0, -1, 0}, "戦鎚", "War Hammer");
+		SetItem(34, new int[] {0, 21, 3200, 3, 3, 0, 5, -1, 0, 0, 0, -1, 0}, "鉄球", "Morning Star");
+		SetItem(35, new int[] {0, 18, 2400, -1, 2, 0, 0, -1, 0, 0, 0, -1, 0}, "銀の剣", "Silver Sword");
+		SetItem(36, new int[] {0, 23, 3300, -1, 3, 0, 0, -1, 0, 0, 0, -1, 0}, "氷の剣", "Frost Sword");
+		SetItem(37, new int[] {0, 2, 20, -1, 0, 0, 0, -1, 0, 0, 0, -1, 0}, "古びた剣", "Rusty Sword");
+		SetItem(38, new int[] {0, 24, 3600, 1, 3, 0, 0, -1, 0, 0, 0, -1, 0}, "騎士の槍", "Knight's Lance");
+		SetItem(39, new int[] {0, 26, 4000, 0, 3, 0, 1, -1, 0, 0, 0, -1, 0}, "蛮族の斧", "Barbarian Axe");
+		SetItem(40, new int[] {0, 22, 3800, 4, 3, 0, 2, -1, 0, 0, 1, -1, 0}, "妖精の弓", "Fairy Bow");
+		SetItem(41, new int[] {0, 25, 7000, 5, 4, 0, 3, -1, 0, 0, 0, -1, 0}, "星の杖", "Star Staff");
+		SetItem(42, new int[] {0, 38, 9000, -1, 4, 0, 0, -1, 0, 0, 0, -1, 0}, "王者の剣", "King's Sword");
 
 		//防具
 		SetItem(376, new int[] {1, 3, 50, -1, 0, 1, 6, -1, 0, 0, 0, -1, 0}, "布の服", "Cloth Tunic");
