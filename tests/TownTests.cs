@@ -11,7 +11,7 @@ public class TownTests
 	{
 		Play.Home();
 		Play.Tap("OpenTyutoealWindow");
-		Play.Wait(0.5f);
+		Play.Wait(1.5f);
 		Assert.Contains("Juriy:\nWhat do you want to ask?", Play.Screen);
 		TweenPosition menu = GameObject.Find("HelpMenu").GetComponent<TweenPosition>();
 		Play.Tap("HelpButton5");

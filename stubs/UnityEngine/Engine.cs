@@ -64,7 +64,9 @@ namespace UnityEngine
 
 		internal static void RequestScene(string name) { pendingScene = name; }
 
-		public static void Tap(GameObject target) { pendingTap = target; Input.mouseDown = Input.mouseHeld = true; Step(); }
+		// A touch: the finger goes down in one frame and, as NGUI clicks on release, the object gets its
+		// click in the next.
+		public static void Tap(GameObject target) { TapScreen(); pendingTap = target; Step(); }
 		public static void TapScreen() { Input.mouseDown = Input.mouseHeld = true; Step(); }
 		public static void PressKey(KeyCode key) { Input.keys.Add(key); Step(); }
 		public static void Run(float seconds)
