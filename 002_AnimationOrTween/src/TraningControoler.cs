@@ -240,8 +240,9 @@ public class TraningControoler : MonoBehaviour
                 needClassChangeMedal = 80;
             }
 
-            //本来は勲章必要数以上かどうかを判定
-            if (nowMedalNum >= needClassChangeMedal || PlayerPrefs.HasKey("NewUnit" + newClassID))
+            // Enough medals, or a class that is free as ShowJobChangeText case 4 tells: unlocked
+            // before, and after a medal reset only once it has been paid for again.
+            if (nowMedalNum >= needClassChangeMedal || (PlayerPrefs.HasKey("NewUnit" + newClassID) && (!PlayerPrefs.HasKey("MedalResetFlg") || PlayerPrefs.HasKey("MedalResetClass" + newClassID))))
             {
                 //転職者が一度も転職してないときのみ
                 if (!PlayerPrefs.HasKey("NewUnit" + newClassID))
