@@ -106,6 +106,8 @@ public class ItemWindowControoler : MonoBehaviour
         {
             defaltVec = gridObj.transform.position;
             GetState.GetItemData();
+            // The list is read again in ID order after CallShopItemWindow sorted it, so sort it anew.
+            DoItemSort();
             instanceFlg = true;
         }
 
