@@ -104,37 +104,12 @@ public static partial class Scenes
 		dw.teamWindowBackButton = tw.backButton;
 		ws.detealWindow = tw.detealWindow = detail;
 
-		// The item window in equip mode, over the detail window; the shop's modes use it too.
-		GameObject items = Obj("ItemWindow", t.root, false);
-		ItemWindowControoler iw = itemWindow = Add<ItemWindowControoler>(items);
-		string[] itemTabJp = { "武器", "防具", "薬品", "その他" }, itemTabEn = { "Weapons", "Armor", "Goods", "Others" };
-		iw.tab = new UIButton[4];
-		iw.tabText = new UILabel[4];
-		for (int i = 0; i < 4; i++)
-		{
-			iw.tab[i] = Button("ChangeTab" + i, items, iw);
-			iw.tabText[i] = English(Add<UILabel>(iw.tab[i].gameObject), itemTabEn[i]);
-			iw.tabText[i].text = itemTabJp[i];
-		}
+		// The item window in equip mode, over the detail window.
+		ItemWindowControoler iw = itemWindow = ItemWindow("ItemWindow", t.root, null, dw);
+		GameObject items = iw.gameObject;
 		// Equip mode sets only the first three tabs and leaves the fourth as it finds it: it starts not
 		// tappable, as no equipment slot takes an item of that tab.
 		iw.tab[3].enabled = false;
-		iw.color = Colors(4);
-		UIButton sort = Button("SortButton", items, iw);
-		iw.sortButton = sort.gameObject;
-		iw.sortText = Add<UILabel>(sort.gameObject);
-		iw.allSellButton = Button("AllSellButton", items, null, null, false).gameObject;
-		Button("CloseItemWindow", items, dw);
-		iw.backCollider = Obj("ItemBackCollider", items);
-		iw.gridObj = Obj("ItemGrid", items);
-		Add<UIGrid>(iw.gridObj).enabled = false;
-		iw.startPlate = PartyItemPlate("StartItemPlate", "OutButton");
-		iw.startPlate.transform.SetParent(iw.gridObj.transform, false);
-		iw.startPlate.transform.localPosition = new Vector3(0f, 1f, 0f);
-		iw.startPlate.SetActive(false);
-		iw.margin = 0.2f;
-		iw.generatePlate = PartyItemPlate("ItemPlate", "ChoiceButton");
-		Engine.MakePrefab(iw.generatePlate);
 		iw.unitDetealWindow = detail;
 		dw.itemWindow = items;
 
@@ -226,5 +201,38 @@ public static partial class Scenes
 		ip.noSaleColor = ip.noProtectColor = ip.ProtectionTextColor = Color.gray;
 		ip.ProtectColor = ip.noProtectionTextColor = Color.white;
 		return go;
+	}
+
+	// An item window: four tabs, sort, sell-all and close buttons, the plate grid and the plate prefab.
+	public static ItemWindowControoler ItemWindow(string name, GameObject parent, MonoBehaviour sellTarget, MonoBehaviour closeTarget)
+	{
+		GameObject items = Obj(name, parent, false);
+		ItemWindowControoler iw = Add<ItemWindowControoler>(items);
+		string[] tabJp = { "武器", "防具", "薬品", "その他" }, tabEn = { "Weapons", "Armor", "Goods", "Others" };
+		iw.tab = new UIButton[4];
+		iw.tabText = new UILabel[4];
+		for (int i = 0; i < 4; i++)
+		{
+			iw.tab[i] = Button("ChangeTab" + i, items, iw);
+			iw.tabText[i] = English(Add<UILabel>(iw.tab[i].gameObject), tabEn[i]);
+			iw.tabText[i].text = tabJp[i];
+		}
+		iw.color = Colors(4);
+		UIButton sort = Button("SortButton", items, iw);
+		iw.sortButton = sort.gameObject;
+		iw.sortText = Add<UILabel>(sort.gameObject);
+		iw.allSellButton = Button("AllSellButton", items, sellTarget, null, false).gameObject;
+		Button("CloseItemWindow", items, closeTarget);
+		iw.backCollider = Obj("ItemBackCollider", items);
+		iw.gridObj = Obj("ItemGrid", items);
+		Add<UIGrid>(iw.gridObj).enabled = false;
+		iw.startPlate = PartyItemPlate("StartItemPlate", "OutButton");
+		iw.startPlate.transform.SetParent(iw.gridObj.transform, false);
+		iw.startPlate.transform.localPosition = new Vector3(0f, 1f, 0f);
+		iw.startPlate.SetActive(false);
+		iw.margin = 0.2f;
+		iw.generatePlate = PartyItemPlate("ItemPlate", "ChoiceButton");
+		Engine.MakePrefab(iw.generatePlate);
+		return iw;
 	}
 }

@@ -23,33 +23,8 @@ public static partial class Scenes
 
 		// The shop's own item window, laid out as the party's: its plates reach the shop through the
 		// detail window's hub, and its close, sort and sell-all buttons are the shop's.
-		GameObject items = Obj("ShopItemWindow", panel, false);
-		ItemWindowControoler iw = shopItemWindow = Add<ItemWindowControoler>(items);
-		string[] tabJp = { "武器", "防具", "薬品", "その他" }, tabEn = { "Weapons", "Armor", "Goods", "Others" };
-		iw.tab = new UIButton[4];
-		iw.tabText = new UILabel[4];
-		for (int i = 0; i < 4; i++)
-		{
-			iw.tab[i] = Button("ChangeTab" + i, items, iw);
-			iw.tabText[i] = English(Add<UILabel>(iw.tab[i].gameObject), tabEn[i]);
-			iw.tabText[i].text = tabJp[i];
-		}
-		iw.color = Colors(4);
-		UIButton sort = Button("SortButton", items, iw);
-		iw.sortButton = sort.gameObject;
-		iw.sortText = Add<UILabel>(sort.gameObject);
-		iw.allSellButton = Button("AllSellButton", items, sc, null, false).gameObject;
-		Button("CloseItemWindow", items, sc);
-		iw.backCollider = Obj("ItemBackCollider", items);
-		iw.gridObj = Obj("ItemGrid", items);
-		Add<UIGrid>(iw.gridObj).enabled = false;
-		iw.startPlate = PartyItemPlate("StartItemPlate", "OutButton");
-		iw.startPlate.transform.SetParent(iw.gridObj.transform, false);
-		iw.startPlate.transform.localPosition = new Vector3(0f, 1f, 0f);
-		iw.startPlate.SetActive(false);
-		iw.margin = 0.2f;
-		iw.generatePlate = PartyItemPlate("ItemPlate", "ChoiceButton");
-		Engine.MakePrefab(iw.generatePlate);
+		ItemWindowControoler iw = shopItemWindow = ItemWindow("ShopItemWindow", panel, sc, sc);
+		GameObject items = iw.gameObject;
 		iw.unitDetealWindow = unitDetealWindow.gameObject;
 		sc.itemWindow = items;
 		sc.itemWindowControoler = iw;
