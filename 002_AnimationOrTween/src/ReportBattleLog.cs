@@ -140,6 +140,9 @@ public class ReportBattleLog : MonoBehaviour
 		// Once the boss has shown up, the next time Distance is used up BattleControoler ends the
 		// dungeon instead of calling the boss again.
 		battleControoler.BossAppearFlg = false;
+		// Every boss floor has its talk in EventData.BattleTextJp/En; BattleControoler plays it
+		// before the first blow.
+		battleControoler.talkFlg = true;
 		if (GlobalParam.DansionSpecialFlg) {
 			// Demon kings wait on floors 38, 44, 50, 56 and 62 until beaten (rows 47 to 51).
 			int devilIndex = GlobalParam.SpecialDansionID - 38;
@@ -764,7 +767,6 @@ public class ReportBattleLog : MonoBehaviour
 				} else {
 					deadText += "[FF4500]You defeated " + EnemyName () + "![-]\n";
 				}
-				battleControoler.HPRecover (2);
 				deadEnemyID = GlobalParam.BattleData [5, 0];
 				dropItemID = DropItemChoice ();
 				// DeadEnemy may put the demon king's first line on the label, so it waits until

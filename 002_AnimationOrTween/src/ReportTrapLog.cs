@@ -431,7 +431,7 @@ public class ReportTrapLog : MonoBehaviour
 					temp += "Everyone has suffered damage!\n";
 				}
 				for (int i = 0; i < GlobalParam.BattleData.GetLength (0); i++) {
-					if (GlobalParam.BattleData [i, 6] == 0) {
+					if (GlobalParam.BattleData [i, 6] == 0 && i != 5) {
 						int damage = (int)(GlobalParam.maxHP [i] * (TrapData.TrapDatas [_trapID,1]) / 100f);
 						GlobalParam.BattleData [i, 3] -= damage;
 						GlobalParam.damageUnit [i] = 1;

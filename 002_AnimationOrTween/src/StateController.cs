@@ -127,12 +127,12 @@ public class StateController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Everything found in this run is lost; the result window then shows nothing gained.
+	/// Everything found in this run is lost: the result window saves nothing. The gold and the
+	/// counts of each rarity stay for the share of the loss (SocialController.GameOverPost*).
 	/// </summary>
 	void GameOver()
 	{
 		Time.timeScale = 1f;
-		GlobalParam.getGold = 0;
 		GlobalParam.getItemCount = 0;
 		GameTextShow(3);
 		Invoke("ShowResult",2f);
@@ -140,10 +140,11 @@ public class StateController : MonoBehaviour {
 
 	/// <summary>
 	/// The next floor (or the next depth of the special dungeon) with the same party, its HP and
-	/// blood and what it has found.
+	/// blood and what it has found; the items that act on a floor move (party heal, blood +2) act.
 	/// </summary>
 	void GameRestart()
 	{
+		battleControoler.HPRecover(2);
 		GlobalParam.restartFlg = true;
 		if(GlobalParam.DansionSpecialFlg)
 		{
@@ -157,13 +158,17 @@ public class StateController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Opens the result window and saves what it adds (ResultController.InstanceData).
+	/// Opens the result window and, unless the party fell, saves what it adds
+	/// (ResultController.InstanceData).
 	/// </summary>
 	void ShowResult()
 	{
 		resultWindow.SetActive(true);
 		GlobalParam.WindowOpenCount++;
-		resultWindow.SendMessage("InstanceData");
+		if(GlobalParam.nowStep != GlobalParam.STEP.GAMEOVER)
+		{
+			resultWindow.SendMessage("InstanceData");
+		}
 		PlayerPrefs.Save();
 	}
 
