@@ -187,7 +187,7 @@ public class DansionTests
 	[Fact]
 	public void ChestIsOpenedByAMemberOrLeftOrItsTrapFiresWhenNobodyCanOpenIt()
 	{
-		Depart(0, 16, save: Rogue);
+		Depart(0, 121, save: Rogue);
 		Until(Shows("You have discovered a Treasure Chest!"));
 		Assert.Contains("Don’t open", Play.Screen);
 		Play.Tap("YesButton");
@@ -334,7 +334,7 @@ public class DansionTests
 	[Fact]
 	public void ResultCountsTheGoldUpListsTheFindsAndSavesThemOrSellsWhatIsKnown()
 	{
-		Depart(0, 16, save: Rogue);
+		Depart(0, 207, save: Rogue);
 		PlayOn(Shows("You’ve discovered the stairs!"));
 		Assert.Equal(1005, GlobalParam.getItemID[0]);
 		int gold = GlobalParam.getGold, items = GlobalParam.getItemCount;
@@ -356,7 +356,7 @@ public class DansionTests
 		Assert.Equal("Main", Play.Scene);
 		Assert.Equal(500 + gold, GlobalParam.haveGold);
 
-		Depart(0, 16, save: () => { PlayerPrefs.SetInt("NewItemOnlyFlg", 1); PlayerPrefs.SetInt("AutoSellFlg", 3); }, keep: true);
+		Depart(0, 207, save: () => { PlayerPrefs.SetInt("NewItemOnlyFlg", 1); PlayerPrefs.SetInt("AutoSellFlg", 3); }, keep: true);
 		PlayOn(Shows("You’ve discovered the stairs!"));
 		Assert.Equal(new[] { gold, items }, new[] { GlobalParam.getGold, GlobalParam.getItemCount });
 		Answer("NoButton");
