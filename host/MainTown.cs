@@ -19,12 +19,13 @@ public static partial class Scenes
 		viewport.bottomRight = Obj("ViewportBottomRight", t.root).transform;
 		viewport.bottomRight.localPosition = new Vector3(0.5f, -0.5f, 0f);
 
-		// The tutorial's message window, shown over the facility it explains, and the help menu.
+		// The tutorial talks in the home's message window; the help menu.
 		GameObject window = home.tyutorealControoler;
 		TyutorealController tc = Add<TyutorealController>(window);
-		MessageWindowScript mw = Add<MessageWindowScript>(window);
-		tc.text = TypedLabel("TyutorealText", window, mw, "TextFinish");
-		tc.pointer = mw.pointer = Obj("Pointer", window, false);
+		MessageWindowScript mw = Add<MessageWindowScript>(t.text.gameObject);
+		t.text.GetComponent<TypewriterEffect>().onFinished.Add(new EventDelegate(mw, "TextFinish"));
+		tc.text = t.text;
+		tc.pointer = mw.pointer = Obj("Pointer", t.text.gameObject, false);
 		tc.mainCamera = camera;
 		tc.menuButton = Obj("HelpMenu", home.tyutorealPanel);
 		Move(tc.menuButton, Vector3.zero, new Vector3(-400, 0, 0), 0.3f);
