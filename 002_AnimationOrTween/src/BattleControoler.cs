@@ -168,7 +168,7 @@ public class BattleControoler : MonoBehaviour {
 				GlobalParam.bloodNum = PlayerPrefs.GetInt("BloodHaveMaxNum");
 				
 				//特別ダンジョンBloodHaveNumによる制限
-				if(GlobalParam.SpecialDansionID > 33)
+				if(GlobalParam.DansionSpecialFlg && GlobalParam.SpecialDansionID > 33)
 				{
 					int tempInt = (2 + (GlobalParam.SpecialDansionID + 1) / 3) - 11;
 					GlobalParam.bloodNum -= tempInt;

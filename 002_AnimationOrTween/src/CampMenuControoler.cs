@@ -8,6 +8,16 @@ using UnityEngine;
 public class CampMenuControoler : MonoBehaviour {
 
 	public SoundController soundControoler;
+	/// <summary>
+	/// 血の扉を設置するボタン。血の祭壇(32より深い、三つ目の階の終わり)でだけ出す
+	/// </summary>
+	public GameObject bloodPortalButton;
+	public ArratWindow arratWindow;
+
+	void OnEnable()
+	{
+		bloodPortalButton.SetActive(GlobalParam.SpecialDansionID > 32 && SPDansionReport.DansionSpecialMissonData[GlobalParam.SpecialDansionID % 3, 8] != -1);
+	}
 
 	/// <summary>
 	/// 先に進む。In auto mode DansionVewer calls it without showing the menu.
@@ -27,5 +37,17 @@ public class CampMenuControoler : MonoBehaviour {
 		soundControoler.SoundPlay(35);
 		GlobalParam.nextStep = GlobalParam.STEP.GAMECLEAR;
 		gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// 血の扉を設置する。前の扉は消え、次からはこの先の階層から探索を始められる
+	/// </summary>
+	public void BloodPortalButton()
+	{
+		soundControoler.SoundPlay(35);
+		PlayerPrefs.SetInt("BloodPortalID", GlobalParam.SpecialDansionID);
+		GlobalParam.WindowOpenCount++;
+		arratWindow.gameObject.SetActive(true);
+		arratWindow.ShowText(2);
 	}
 }

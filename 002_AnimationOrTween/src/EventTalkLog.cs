@@ -218,8 +218,6 @@ public class EventTalkLog : MonoBehaviour
 						battleControoler.devilKingFlg = false;
 						battleControoler.devilBattlEndFlg = false;
 						battleControoler.DeadEnemy(-100,0);
-						// The Japanese branch takes ObjectSprite from "ObjectSprite", while the
-						// English branch takes it from "DansionController".
 						GameObject.Find("ObjectSprite").GetComponent<ObjectSprite>().DeadAction();
 						battleControoler = null;
 						// The key is built by concatenation; for example, ID 38 gives
@@ -254,7 +252,7 @@ public class EventTalkLog : MonoBehaviour
 						battleControoler.devilKingFlg = false;
 						battleControoler.devilBattlEndFlg = false;
 						battleControoler.DeadEnemy(-100,0);
-						GameObject.Find("DansionController").GetComponent<ObjectSprite>().DeadAction();
+						GameObject.Find("ObjectSprite").GetComponent<ObjectSprite>().DeadAction();
 						battleControoler = null;
 						PlayerPrefs.SetInt("DemonKingKillFlg"+GlobalParam.SpecialDansionID,1);
 						EventItemCheck();

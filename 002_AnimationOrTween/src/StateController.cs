@@ -54,6 +54,9 @@ public class StateController : MonoBehaviour {
 
 		GlobalParam.eventID = -1;
 		GlobalParam.StartEventFlg = false;
+		// A party that fell inside a vortex of darkness left it unfinished; no floor starts in one.
+		SPDansionReport.startEventFlg = false;
+		SPDansionReport.enemyCount = 0;
 		GlobalParam.holyEffFlg = false;
 		GlobalParam.nowStep = GlobalParam.STEP.NONE;
 		GlobalParam.nextStep = GlobalParam.STEP.GAME;

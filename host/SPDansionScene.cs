@@ -1,0 +1,111 @@
+// The SPDansion scene (the special dungeon): the normal dungeon's parts (BuildDansionParts), plus the
+// floors' holy light and blood portal, the camp menu at each floor's end with its team, go-on, return
+// and blood-portal buttons, the team window and unit list for editing the party in the dungeon (the
+// plates and the detail window of the party part) and the alert window, wired as CampMenuControoler,
+// BarController, TeamWindow and UnitWindowController expect.
+using UnityEngine;
+using static Build;
+
+public static partial class Scenes
+{
+	public static DansionParts spDansion;
+	public static TeamWindow spTeam;
+	public static UnitWindowController spUnitWindow;
+
+	static partial void BuildSPDansion()
+	{
+		DansionParts d = spDansion = BuildDansionParts();
+		GameObject panel = d.viewer.gameUIPanel;
+
+		// The floors show the holy light and, where it was placed, the blood portal.
+		foreach (GameObject floor in d.viewer.floorObj)
+		{
+			FloorControoler fc = floor.GetComponent<FloorControoler>();
+			fc.holyEffectFlg = fc.bloodPortalFlg = true;
+		}
+
+		// The exit reaches on past the stairs: an event at the last step can carry the camera beyond
+		// the stairs before the floor ends, and the party is still inside the exit when it does.
+		foreach (GameObject stairs in d.viewer.steirObj)
+		{
+			BoxCollider exit = stairs.transform.Find("StairsExit").GetComponent<BoxCollider>();
+			exit.center = new Vector3(0f, 0f, 48f);
+			exit.size = new Vector3(20f, 20f, 100f);
+		}
+
+		// The alert that tells of a placed portal or a full row.
+		ArratWindow alert = Obj<ArratWindow>("ArratWindow", panel, false);
+		alert.text = Label("ArratText", alert.gameObject);
+		Button("CloseWindow", alert.gameObject, alert);
+
+		// The camp menu: go on and return (built with the dungeon), the team and, at a blood altar,
+		// placing the blood portal. The bar hides the menu and the speed and auto buttons while the
+		// team window is open.
+		CampMenuControoler camp = d.campMenu;
+		camp.arratWindow = alert;
+		camp.bloodPortalButton = Button("BloodPortalButton", camp.gameObject, camp, null, false).gameObject;
+		BarController bar = Obj<BarController>("BarController", panel);
+		Button("TeamWindowOpen", camp.gameObject, bar);
+		bar.HomeButtons = camp.gameObject;
+		bar.dansionUIButton = Obj("DansionUIButton", panel);
+		d.battle.skipButton.transform.SetParent(bar.dansionUIButton.transform, false);
+		d.battle.autoButtonLabel.transform.SetParent(bar.dansionUIButton.transform, false);
+
+		// The unit list, sorted by the HP each unit carries: tabs, a grid of plates, its back button
+		// and the outside-tap collider.
+		GameObject unitObj = Obj("UnitWindow", panel, false);
+		UnitWindowController uw = spUnitWindow = Add<UnitWindowController>(unitObj);
+		WindowPlateShow ws = Add<WindowPlateShow>(unitObj);
+		uw.tabSprite = new UIButton[5];
+		uw.tabLabel = new UILabel[5];
+		for (int i = 0; i < 5; i++)
+		{
+			uw.tabSprite[i] = Button("TabButton" + i, unitObj, uw);
+			uw.tabLabel[i] = Add<UILabel>(uw.tabSprite[i].gameObject);
+		}
+		uw.tabColor = Colors(4);
+		GameObject unitBack = Button("CloseWindow", unitObj, uw).gameObject;
+		uw.backCollider = Button("BackCollider", unitObj, uw, "CloseWindow").gameObject;
+		Add<BoxCollider>(uw.backCollider);
+		uw.Grid = ws.gridObj = Obj("UnitGrid", unitObj);
+		Add<UIGrid>(ws.gridObj).enabled = false;
+		ws.startPlate = Obj("UnitStartPlate", unitObj);
+		ws.margin = 0.2f;
+		ws.unitWindowControoler = uw;
+		ws.generatePlate = PartyUnitPlate();
+		uw.windowPlateShow = ws;
+		uw.setting = d.setting;
+		uw.HomeButtons = camp.gameObject;
+		uw.jugeButton = d.juge.gameObject;
+		bar.unitWindow = unitObj;
+		bar.unitWndowControoler = uw;
+
+		// The team window: the party's plates, the add-a-member plate and the back button.
+		TeamWindow tw = spTeam = Obj<TeamWindow>("TeamWindow", panel, false);
+		d.setting.teamWindow = tw;
+		tw.battleControoler = d.battle;
+		bar.teamWindow = uw.teamWindow = tw.gameObject;
+		tw.backButton = uw.backButton = Button("CloseTeamWindow", tw.gameObject, bar).gameObject;
+		tw.TeamPlate = Obj("TeamPlate", tw.gameObject);
+		tw.startPlate = Obj("TeamStartPlate", tw.gameObject);
+		tw.startPlate.transform.localPosition = new Vector3(0.5f, 1f, 0f);
+		tw.margin = 0.2f;
+		tw.generatePlate = ws.generatePlate;
+		tw.unitChoicePlate = PartyChoicePlate();
+		tw.unitWindow = unitObj;
+		tw.unitWindowController = uw;
+		tw.arratWindow = alert.gameObject;
+		tw.arrartLabel = alert.text;
+
+		// The dungeon's unit details also serve the team's plates, and close back to the list.
+		UnitDetealWindow dw = d.detail;
+		dw.unitWndowControoler = uw;
+		dw.setting = d.setting;
+		dw.tween = Scale(dw.gameObject, 0.2f);
+		dw.backButton = unitBack;
+		dw.backCollider = uw.backCollider;
+		dw.teamWindowBackButton = tw.backButton;
+		Button("CloseWindow", dw.gameObject, dw);
+		ws.detealWindow = tw.detealWindow = dw.gameObject;
+	}
+}
