@@ -277,7 +277,10 @@ public static partial class Scenes
 			Add<Animation>(go).clip = "open-slowly-out";
 			BoxCollider exit = Obj<BoxCollider>("StairsExit", go);
 			exit.isTrigger = true;
-			exit.size = new Vector3(20f, 20f, 4f);
+			// It reaches on past the stairs: an event at the last step can carry the camera beyond the
+			// stairs before the floor ends, and the party is still inside the exit when it does.
+			exit.center = new Vector3(0f, 0f, 48f);
+			exit.size = new Vector3(20f, 20f, 100f);
 			Add<DansionCollider>(exit.gameObject);
 		});
 		dv.lastFloorObj = Prefab("LastFloor");

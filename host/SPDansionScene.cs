@@ -24,15 +24,6 @@ public static partial class Scenes
 			fc.holyEffectFlg = fc.bloodPortalFlg = true;
 		}
 
-		// The exit reaches on past the stairs: an event at the last step can carry the camera beyond
-		// the stairs before the floor ends, and the party is still inside the exit when it does.
-		foreach (GameObject stairs in d.viewer.steirObj)
-		{
-			BoxCollider exit = stairs.transform.Find("StairsExit").GetComponent<BoxCollider>();
-			exit.center = new Vector3(0f, 0f, 48f);
-			exit.size = new Vector3(20f, 20f, 100f);
-		}
-
 		// The alert that tells of a placed portal or a full row.
 		ArratWindow alert = Obj<ArratWindow>("ArratWindow", panel, false);
 		alert.text = Label("ArratText", alert.gameObject);
