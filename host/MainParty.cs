@@ -57,22 +57,8 @@ public static partial class Scenes
 		bar.unitWindow = unitObj;
 		bar.unitWndowControoler = uw;
 
-		// The team window: the party's plates, the add-a-member plate and the back button.
-		TeamWindow tw = Add<TeamWindow>(home.teamWindow);
+		TeamWindow tw = Team(home.teamWindow, bar, uw, ws, arrat);
 		setting.teamWindow = tw;
-		bar.teamWindow = uw.teamWindow = home.teamWindow;
-		// The team window's back button; the unit list shows the team window again when it finds it hidden.
-		tw.backButton = uw.backButton = Button("CloseTeamWindow", home.teamWindow, bar).gameObject;
-		tw.TeamPlate = Obj("TeamPlate", home.teamWindow);
-		tw.startPlate = Obj("TeamStartPlate", home.teamWindow);
-		tw.startPlate.transform.localPosition = new Vector3(0.5f, 1f, 0f);
-		tw.margin = 0.2f;
-		tw.generatePlate = ws.generatePlate;
-		tw.unitChoicePlate = PartyChoicePlate();
-		tw.unitWindow = unitObj;
-		tw.unitWindowController = uw;
-		tw.arratWindow = arrat.gameObject;
-		tw.arrartLabel = arrat.text;
 
 		// The detail window: portrait, stats, job, skill and the three equipment slots.
 		GameObject detail = Obj("UnitDetealWindow", t.root, false);
@@ -234,5 +220,25 @@ public static partial class Scenes
 		iw.generatePlate = PartyItemPlate("ItemPlate", "ChoiceButton");
 		Engine.MakePrefab(iw.generatePlate);
 		return iw;
+	}
+
+	// The team window on an object: the party's plates, the add-a-member plate and the back button,
+	// which the unit list shows again when it finds it hidden.
+	public static TeamWindow Team(GameObject go, BarController bar, UnitWindowController uw, WindowPlateShow ws, ArratWindow alert)
+	{
+		TeamWindow tw = Add<TeamWindow>(go);
+		bar.teamWindow = uw.teamWindow = go;
+		tw.backButton = uw.backButton = Button("CloseTeamWindow", go, bar).gameObject;
+		tw.TeamPlate = Obj("TeamPlate", go);
+		tw.startPlate = Obj("TeamStartPlate", go);
+		tw.startPlate.transform.localPosition = new Vector3(0.5f, 1f, 0f);
+		tw.margin = 0.2f;
+		tw.generatePlate = ws.generatePlate;
+		tw.unitChoicePlate = PartyChoicePlate();
+		tw.unitWindow = uw.gameObject;
+		tw.unitWindowController = uw;
+		tw.arratWindow = alert.gameObject;
+		tw.arrartLabel = alert.text;
+		return tw;
 	}
 }

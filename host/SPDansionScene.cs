@@ -71,22 +71,9 @@ public static partial class Scenes
 		bar.unitWindow = unitObj;
 		bar.unitWndowControoler = uw;
 
-		// The team window: the party's plates, the add-a-member plate and the back button.
-		TeamWindow tw = spTeam = Obj<TeamWindow>("TeamWindow", panel, false);
+		TeamWindow tw = spTeam = Team(Obj("TeamWindow", panel, false), bar, uw, ws, alert);
 		d.setting.teamWindow = tw;
 		tw.battleControoler = d.battle;
-		bar.teamWindow = uw.teamWindow = tw.gameObject;
-		tw.backButton = uw.backButton = Button("CloseTeamWindow", tw.gameObject, bar).gameObject;
-		tw.TeamPlate = Obj("TeamPlate", tw.gameObject);
-		tw.startPlate = Obj("TeamStartPlate", tw.gameObject);
-		tw.startPlate.transform.localPosition = new Vector3(0.5f, 1f, 0f);
-		tw.margin = 0.2f;
-		tw.generatePlate = ws.generatePlate;
-		tw.unitChoicePlate = PartyChoicePlate();
-		tw.unitWindow = unitObj;
-		tw.unitWindowController = uw;
-		tw.arratWindow = alert.gameObject;
-		tw.arrartLabel = alert.text;
 
 		// The dungeon's unit details also serve the team's plates, and close back to the list.
 		UnitDetealWindow dw = d.detail;
