@@ -155,7 +155,7 @@ public class DansionTests
 		Until(Shows("Juriy has succeeded in deactivating the trapdoor!"));
 		Assert.Contains("Leon has failed to deactivate the trapdoor!", Seen);
 		Until(() => GlobalParam.eventID == -1);
-		Assert.Equal(new[] { "70/70", "80/80", "60/60", "470/470" }, new[] { Plate(0), Plate(1), Plate(3), Plate(4) });
+		Assert.Equal(new[] { "70/70", "80/80", "60/60", "2302/2302" }, new[] { Plate(0), Plate(1), Plate(3), Plate(4) });
 
 		Depart(0, 66);
 		Until(Shows("The Explosion trap has been activated!"));
@@ -203,7 +203,7 @@ public class DansionTests
 		Assert.False(Play.Shows("TreasureChest2(Clone)"));
 		Until(() => GlobalParam.eventID == -1);
 
-		Depart(0, 24, save: Rogue);
+		Depart(0, 130);
 		Answer("YesButton");
 		Until(Shows("The Guillotine trap has been activated!"));
 		Until(Shows("Leon has suffered [fff700]48[-] hits of damage!"));
@@ -306,7 +306,7 @@ public class DansionTests
 	[Fact]
 	public void FirstStairsAreExplainedThenGoingOnKeepsThePartyAndReturningEndsTheRun()
 	{
-		Depart(0, 7, 30, new[] { 4, 5 }, () => PlayerPrefs.SetInt("UnitItem2_0", 1008));
+		Depart(0, 46, 30, new[] { 4, 5 }, () => PlayerPrefs.SetInt("UnitItem2_0", 1008));
 		PlayOn(() => D.battle.talkFlg);
 		Assert.Equal(10, GlobalParam.eventID);
 		Talk();

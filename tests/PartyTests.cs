@@ -51,7 +51,7 @@ public class PartyTests
 		Assert.Contains("Add a member\n(Remaining 2 Knights)", Play.Screen);
 		Tap("ButtonOn");
 		Assert.False(Play.Shows("CloseTeamWindow"));
-		Assert.Equal(new[] { "Feeney", "Juriy", "Ayame" }, Names(UnitList));
+		Assert.Equal(new[] { "Juriy", "Feeney", "Ayame" }, Names(UnitList));
 		Press(Plate(UnitList, "Juriy"), "DesideButton");
 		Tap("ButtonOn");
 		Press(Plate(UnitList, "Feeney"), "DesideButton");
@@ -118,11 +118,11 @@ public class PartyTests
 		Tap("OpenUnitWindow");
 		Assert.Equal("Please choose the units of equipment you wish to change.", Scenes.town.text.text);
 		Assert.False(Play.Shows("TeamWindowOpen"));
-		Assert.Equal(new[] { "Leon", "Feeney", "Bolton", "Juriy", "Amelia", "Ayame" }, Names(UnitList));
+		Assert.Equal(new[] { "Juriy", "Feeney", "Leon", "Ayame", "Bolton", "Amelia" }, Names(UnitList));
 		Assert.Equal("In party", Plate(UnitList, "Amelia").menberMark.GetComponent<UILabel>().text);
 		Assert.False(Plate(UnitList, "Juriy").menberMark.activeSelf);
 		Assert.False(Plate(UnitList, "Juriy").infoButton.activeSelf);
-		string[] first = { "Leon", "Bolton", "Leon", "Juriy" };
+		string[] first = { "Juriy", "Ayame", "Leon", "Juriy" };
 		for (int tab = 0; tab < 4; tab++)
 		{
 			Tap("TabButton" + tab);
@@ -166,7 +166,7 @@ public class PartyTests
 		Assert.Equal(new[] { "Juriy", "Rogue", "5", "None" }, new[] { dw.nameText, dw.jobLabel, dw.LevelText, dw.ItemLabel[0] }.Select(l => l.text));
 		Assert.False(Play.Shows("UnitWindow/CloseWindow"));
 		Tap("UnitDetealWindow/CloseWindow");
-		Assert.Equal(new[] { "Feeney", "Juriy", "Ayame" }, Names(UnitList));
+		Assert.Equal(new[] { "Juriy", "Feeney", "Ayame" }, Names(UnitList));
 		Tap("UnitWindow/CloseWindow");
 		Assert.True(Play.Shows("CloseTeamWindow"));
 		Assert.Equal(3, Plates(TeamPlates).Length);
@@ -188,8 +188,8 @@ public class PartyTests
 		Assert.Equal("Guardian", Plate(UnitList, "Leon").jobLabel.text);
 		Press(Plate(UnitList, "Leon"), "DesideButton");
 		UnitDetealWindow dw = Scenes.unitDetealWindow;
-		// Class 4 at Lv5: its own Lv1 numbers and growth at 53 %, with the Wooden Sword and Cloth Tunic.
-		Assert.Equal(new[] { "Guardian", "5", "41", "56", "256", "15", SkillData.SkillNameEn[61], SkillData.SkillTextEn[16] },
+		// Class 4 at Lv5: its own Lv1 numbers and growth at 371 %, with the Wooden Sword and Cloth Tunic.
+		Assert.Equal(new[] { "Guardian", "5", "57", "78", "358", "21", SkillData.SkillNameEn[61], SkillData.SkillTextEn[16] },
 			new[] { dw.jobLabel, dw.LevelText, dw.atText, dw.IntText, dw.HPText, dw.SrachText, dw.SkillText, dw.SkillDetealText }.Select(l => l.text));
 		Tap("UnitDetealWindow/CloseWindow");
 		Press(Plate(UnitList, "Beatrix"), "DesideButton");

@@ -12,16 +12,17 @@ public class SPDansionTests
 {
 	static DansionParts D { get { return Scenes.spDansion; } }
 
-	// A save with the starting party (units 0, 1, 2 at level 30) past the dungeon tutorials and with
-	// the special dungeon open, sent to a depth as the dungeon window sends it; keep departs again on
-	// the save as it stands. The statics the game keeps for a whole session start as in a new one.
+	// A save with the starting party (units 0, 1, 2 at level 50, each in its first new class) past
+	// the dungeon tutorials and with the special dungeon open, sent to a depth as the dungeon window
+	// sends it; keep departs again on the save as it stands. The statics the game keeps for a whole
+	// session start as in a new one.
 	static void Depart(int id, int seed, Action save = null, bool keep = false)
 	{
 		if (!keep)
 		{
 			Play.Home(SystemLanguage.English, seed);
 			foreach (int f in new[] { 4, 5, 6 }) PlayerPrefs.SetInt("TrainingTyutorealFlg" + f, 1);
-			for (int u = 0; u < 3; u++) PlayerPrefs.SetInt("Unit" + u, 30);
+			for (int u = 0; u < 3; u++) { PlayerPrefs.SetInt("Unit" + u, 50); PlayerPrefs.SetInt("NewClass" + u, u * 2); }
 			PlayerPrefs.SetInt("CheckSPEventID", 1);
 		}
 		save?.Invoke();
@@ -47,8 +48,8 @@ public class SPDansionTests
 	}
 
 	// Plays on until the condition holds, saying yes to each fight and chest and tapping through the
-	// talks. The enemies of these depths outclass any party, so each is brought down to a size the
-	// party can fight. Seen keeps every message line shown on the way.
+	// talks. Past the first depths the enemies outclass even this party, so there each is brought
+	// down to a size the party can fight. Seen keeps every message line shown on the way.
 	static string Seen = "";
 	static int Asked;
 	static string Message { get { return D.message.text; } }
@@ -56,7 +57,7 @@ public class SPDansionTests
 	{
 		for (float t = 0; t < seconds && !done(); t += 0.1f)
 		{
-			if (GlobalParam.BattleData[5, 6] == 0 && GlobalParam.maxHP[5] > 40)
+			if (GlobalParam.SpecialDansionID > 2 && GlobalParam.BattleData[5, 6] == 0 && GlobalParam.maxHP[5] > 40)
 			{
 				GlobalParam.BattleData[5, 3] = GlobalParam.maxHP[5] = 40;
 				GlobalParam.BattleData[5, 1] = 25;
@@ -95,7 +96,7 @@ public class SPDansionTests
 	[Fact]
 	public void DepthRunKeepsHpShowsMetresAndItsCampEditsThePartyGoesOnAndLightsTheBossFloor()
 	{
-		Depart(0, 12, () => PlayerPrefs.SetInt("Unit3", 10));
+		Depart(0, 23, () => { PlayerPrefs.SetInt("Unit3", 50); PlayerPrefs.SetInt("NewClass3", 6); });
 		Assert.Contains("\n0m\n", Play.Screen);
 		Run(() => Play.Shows("GoFowrdButton"));
 		Assert.Equal("You found a faint light!", Message);
@@ -103,7 +104,7 @@ public class SPDansionTests
 		Assert.Contains("\n35m\n", Play.Screen);
 		for (int i = 0; i < 3; i++) Assert.Equal(GlobalParam.BattleData[i, 3], GlobalParam.nowMemberHP[GlobalParam.BattleData[i, 0]]);
 		string party = Party();
-		Assert.Matches("^Bolton \\d+/220, Leon \\d+/240, Amelia \\d+/190$", party);
+		Assert.Matches("^Bolton \\d+/3664, Leon \\d+/3349, Amelia \\d+/2716$", party);
 
 		Play.Tap("TeamWindowOpen");
 		Assert.False(Play.Shows("GoFowrdButton") || Play.Shows("SkipButton"));
@@ -116,13 +117,13 @@ public class SPDansionTests
 		Assert.Equal(new[] { "Amelia", "Feeney" }, Names(Scenes.spUnitWindow.Grid).OrderBy(n => n));
 		Press(Scenes.spUnitWindow.Grid, "Feeney", "DesideButton");
 		Assert.Equal(new[] { "Bolton", "Leon", "Feeney" }, Names(team));
-		Assert.Equal(party.Substring(0, party.IndexOf(", Amelia")) + ", Feeney 105/105", Party());
+		Assert.Equal(party.Substring(0, party.IndexOf(", Amelia")) + ", Feeney 3136/3136", Party());
 		Play.Tap("CloseTeamWindow");
 		Play.Tap("GoFowrdButton");
 		Play.Wait(0.5f);
 		Assert.Equal(1, GlobalParam.SpecialDansionID);
 		Assert.Contains("\n35m\n", Play.Screen);
-		Assert.Equal(party.Substring(0, party.IndexOf(", Amelia")) + ", Feeney 105/105", Party());
+		Assert.Equal(party.Substring(0, party.IndexOf(", Amelia")) + ", Feeney 3136/3136", Party());
 		Run(() => Play.Shows("GoFowrdButton"));
 		Play.Tap("GoFowrdButton");
 
@@ -232,7 +233,7 @@ public class SPDansionTests
 		Depart(0, 2, () => PlayerPrefs.SetInt("Unit3", 10));
 		Run(() => Play.Shows("GoFowrdButton"));
 		int leon = GlobalParam.nowMemberHP[2];
-		Assert.True(leon < 240);
+		Assert.True(leon < 3349);
 		Play.Tap("TeamWindowOpen");
 		GameObject team = Scenes.spTeam.TeamPlate;
 		Press(team, "Leon", "DesideButton");
@@ -248,7 +249,7 @@ public class SPDansionTests
 		Play.Tap("TeamWindowOpen");
 		Play.Tap("ButtonOn");
 		Press(Scenes.spUnitWindow.Grid, "Leon", "DesideButton");
-		Assert.Equal(party.Split(", ").Append("Leon " + leon + "/240").OrderBy(p => p), Party().Split(", ").OrderBy(p => p));
+		Assert.Equal(party.Split(", ").Append("Leon " + leon + "/3349").OrderBy(p => p), Party().Split(", ").OrderBy(p => p));
 		Play.Tap("CloseTeamWindow");
 		Play.Tap("ReturnTownButton");
 		Run(() => Play.Shows("CloseResultWindow"));
@@ -256,7 +257,7 @@ public class SPDansionTests
 		Play.Wait(1.5f);
 
 		Depart(0, 2, keep: true);
-		Assert.Equal("Bolton 220/220, Leon 240/240, Amelia 190/190", Party());
+		Assert.Equal("Bolton 3664/3664, Leon 3349/3349, Amelia 2716/2716", Party());
 		Play.NoErrors();
 	}
 
@@ -273,13 +274,13 @@ public class SPDansionTests
 	[Fact]
 	public void AVortexSendsItsDrawnWavesUnaskedAndAPartyFallenInsideLeavesTheNextRunWhole()
 	{
-		Depart(2, 12);
+		Depart(2, 17);
 		var vortex = Vortex();
 		int waves = SPDansionReport.randEnemyNum;
 		Assert.InRange(waves, 2, 5);
 		Assert.Equal((waves, waves, 0), vortex);
 
-		Depart(2, 12);
+		Depart(2, 17);
 		Run(() => SPDansionReport.enemyCount == 2 && GlobalParam.eventID == 0 && GlobalParam.StartEventFlg);
 		for (int i = 0; i < 3; i++) GlobalParam.BattleData[i, 3] = 1;
 		GlobalParam.BattleData[5, 1] = GlobalParam.BattleData[5, 3] = 5000;
@@ -289,7 +290,7 @@ public class SPDansionTests
 		Play.Wait(1.5f);
 		Assert.Equal("Main", Play.Scene);
 		int before = Asked;
-		UnityEngine.Random.InitState(18);
+		UnityEngine.Random.InitState(8);
 		Go(2);
 		Run(() => Asked > before);
 		vortex = Vortex();

@@ -49,7 +49,7 @@ public class TrainingTests
 		Pick("Feeney");
 		Assert.Equal("Zordan:\nDo you want to train Feeney with [fff700]70G[-]?", Text);
 		// Lv, HP, ATK, DEF, TEC now and at the next level.
-		Assert.Equal(new[] { "2", "3", "75", "78", "9", "9", "11", "12", "6", "6" }, Labels(Scenes.levelUp.StatsuLabel));
+		Assert.Equal(new[] { "2", "3", "90", "109", "11", "14", "14", "18", "7", "9" }, Labels(Scenes.levelUp.StatsuLabel));
 		Assert.Equal("character_3", Scenes.levelUp.charaSprite.spriteName);
 		Assert.False(Scenes.unitWindow.backCollider.activeSelf);
 		Tap("YesButton");
