@@ -25,37 +25,10 @@ public static partial class Scenes
 		bar.statsuBar = gold.gameObject;
 		bar.text = t.text;
 
-		// The unit list: sort tabs, a grid of plates, its back button and the outside-tap collider.
-		GameObject unitObj = Obj("UnitWindow", t.root, false);
-		UnitWindowController uw = unitWindow = Add<UnitWindowController>(unitObj);
-		WindowPlateShow ws = Add<WindowPlateShow>(unitObj);
-		string[] tabJp = { "HP", "攻撃力", "防御力", "技術", "現HP" }, tabEn = { "HP", "ATK", "DEF", "TEC", "Now HP" };
-		uw.tabSprite = new UIButton[5];
-		uw.tabLabel = new UILabel[5];
-		for (int i = 0; i < 5; i++)
-		{
-			uw.tabSprite[i] = Button("TabButton" + i, unitObj, uw);
-			uw.tabLabel[i] = English(Add<UILabel>(uw.tabSprite[i].gameObject), tabEn[i]);
-			uw.tabLabel[i].text = tabJp[i];
-		}
-		uw.tabColor = Colors(4);
-		GameObject unitBack = Button("CloseWindow", unitObj, uw).gameObject;
-		uw.backCollider = Button("BackCollider", unitObj, uw, "CloseWindow").gameObject;
-		Add<BoxCollider>(uw.backCollider);
-		uw.Grid = ws.gridObj = Obj("UnitGrid", unitObj);
-		Add<UIGrid>(ws.gridObj).enabled = false;
-		ws.startPlate = Obj("UnitStartPlate", unitObj);
-		ws.startPlate.transform.localPosition = new Vector3(0f, 1f, 0f);
-		ws.margin = 0.2f;
-		ws.unitWindowControoler = uw;
-		uw.windowPlateShow = ws;
-		uw.setting = setting;
-		uw.HomeButtons = bar.HomeButtons;
+		UnitWindowController uw = unitWindow = UnitList(t.root, bar, setting, home.jugeButton);
+		WindowPlateShow ws = uw.windowPlateShow;
+		GameObject unitBack = uw.transform.Find("CloseWindow").gameObject;
 		uw.homeControoler = home;
-		uw.jugeButton = home.jugeButton;
-		ws.generatePlate = PartyUnitPlate();
-		bar.unitWindow = unitObj;
-		bar.unitWndowControoler = uw;
 
 		TeamWindow tw = Team(home.teamWindow, bar, uw, ws, arrat);
 		setting.teamWindow = tw;
@@ -240,5 +213,40 @@ public static partial class Scenes
 		tw.arratWindow = alert.gameObject;
 		tw.arrartLabel = alert.text;
 		return tw;
+	}
+
+	// The unit list on the bar: sort tabs, a grid of plates, its back button and the outside-tap collider.
+	public static UnitWindowController UnitList(GameObject parent, BarController bar, SettingManerger hub, GameObject jugeButton)
+	{
+		GameObject unitObj = Obj("UnitWindow", parent, false);
+		UnitWindowController uw = Add<UnitWindowController>(unitObj);
+		WindowPlateShow ws = Add<WindowPlateShow>(unitObj);
+		string[] tabJp = { "HP", "攻撃力", "防御力", "技術", "現HP" }, tabEn = { "HP", "ATK", "DEF", "TEC", "Now HP" };
+		uw.tabSprite = new UIButton[5];
+		uw.tabLabel = new UILabel[5];
+		for (int i = 0; i < 5; i++)
+		{
+			uw.tabSprite[i] = Button("TabButton" + i, unitObj, uw);
+			uw.tabLabel[i] = English(Add<UILabel>(uw.tabSprite[i].gameObject), tabEn[i]);
+			uw.tabLabel[i].text = tabJp[i];
+		}
+		uw.tabColor = Colors(4);
+		Button("CloseWindow", unitObj, uw);
+		uw.backCollider = Button("BackCollider", unitObj, uw, "CloseWindow").gameObject;
+		Add<BoxCollider>(uw.backCollider);
+		uw.Grid = ws.gridObj = Obj("UnitGrid", unitObj);
+		Add<UIGrid>(ws.gridObj).enabled = false;
+		ws.startPlate = Obj("UnitStartPlate", unitObj);
+		ws.startPlate.transform.localPosition = new Vector3(0f, 1f, 0f);
+		ws.margin = 0.2f;
+		ws.unitWindowControoler = uw;
+		ws.generatePlate = PartyUnitPlate();
+		uw.windowPlateShow = ws;
+		uw.setting = hub;
+		uw.HomeButtons = bar.HomeButtons;
+		uw.jugeButton = jugeButton;
+		bar.unitWindow = unitObj;
+		bar.unitWndowControoler = uw;
+		return uw;
 	}
 }

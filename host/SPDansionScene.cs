@@ -42,34 +42,10 @@ public static partial class Scenes
 		d.battle.skipButton.transform.SetParent(bar.dansionUIButton.transform, false);
 		d.battle.autoButtonLabel.transform.SetParent(bar.dansionUIButton.transform, false);
 
-		// The unit list, sorted by the HP each unit carries: tabs, a grid of plates, its back button
-		// and the outside-tap collider.
-		GameObject unitObj = Obj("UnitWindow", panel, false);
-		UnitWindowController uw = spUnitWindow = Add<UnitWindowController>(unitObj);
-		WindowPlateShow ws = Add<WindowPlateShow>(unitObj);
-		uw.tabSprite = new UIButton[5];
-		uw.tabLabel = new UILabel[5];
-		for (int i = 0; i < 5; i++)
-		{
-			uw.tabSprite[i] = Button("TabButton" + i, unitObj, uw);
-			uw.tabLabel[i] = Add<UILabel>(uw.tabSprite[i].gameObject);
-		}
-		uw.tabColor = Colors(4);
-		GameObject unitBack = Button("CloseWindow", unitObj, uw).gameObject;
-		uw.backCollider = Button("BackCollider", unitObj, uw, "CloseWindow").gameObject;
-		Add<BoxCollider>(uw.backCollider);
-		uw.Grid = ws.gridObj = Obj("UnitGrid", unitObj);
-		Add<UIGrid>(ws.gridObj).enabled = false;
-		ws.startPlate = Obj("UnitStartPlate", unitObj);
-		ws.margin = 0.2f;
-		ws.unitWindowControoler = uw;
-		ws.generatePlate = PartyUnitPlate();
-		uw.windowPlateShow = ws;
-		uw.setting = d.setting;
-		uw.HomeButtons = camp.gameObject;
-		uw.jugeButton = d.juge.gameObject;
-		bar.unitWindow = unitObj;
-		bar.unitWndowControoler = uw;
+		// The unit list, sorted by the HP each unit carries.
+		UnitWindowController uw = spUnitWindow = UnitList(panel, bar, d.setting, d.juge.gameObject);
+		WindowPlateShow ws = uw.windowPlateShow;
+		GameObject unitBack = uw.transform.Find("CloseWindow").gameObject;
 
 		TeamWindow tw = spTeam = Team(Obj("TeamWindow", panel, false), bar, uw, ws, alert);
 		d.setting.teamWindow = tw;
