@@ -37,11 +37,8 @@ public class EventDelegate
 public class UIButton : MonoBehaviour
 {
 	public List<EventDelegate> onClick = new List<EventDelegate>();
-	bool mIsEnabled = true;
 	Color mDefaultColor = Color.white;
 	string mNormalSprite;
-
-	public bool isEnabled { get { return enabled && mIsEnabled; } set { mIsEnabled = value; } }
 
 	public Color defaultColor
 	{
@@ -57,5 +54,5 @@ public class UIButton : MonoBehaviour
 
 	T Target<T>() where T : UIWidget { T w = GetComponent<T>(); return w != null ? w : GetComponentInChildren<T>(); }
 
-	void OnClick() { if (isEnabled) EventDelegate.Execute(onClick); }
+	void OnClick() { if (enabled) EventDelegate.Execute(onClick); }
 }

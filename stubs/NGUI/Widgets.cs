@@ -38,7 +38,6 @@ public class UILabel : UIWidget
 	public enum Effect { None, Shadow, Outline, Outline8 }
 	public Color gradientTop = Color.white;
 	public Color gradientBottom = new Color(0.7f, 0.7f, 0.7f);
-	public bool applyGradient;
 	public Font trueTypeFont;
 	public Effect effectStyle = Effect.None;
 	string mText = "";
