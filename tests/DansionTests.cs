@@ -155,7 +155,7 @@ public class DansionTests
 		Until(Shows("Juriy has succeeded in deactivating the trapdoor!"));
 		Assert.Contains("Leon has failed to deactivate the trapdoor!", Seen);
 		Until(() => GlobalParam.eventID == -1);
-		Assert.Equal(new[] { "70/70", "80/80", "60/60", "2302/2302" }, new[] { Plate(0), Plate(1), Plate(3), Plate(4) });
+		Assert.Equal(new[] { "70/70", "80/80", "60/60", "8715/8715" }, new[] { Plate(0), Plate(1), Plate(3), Plate(4) });
 
 		Depart(0, 66);
 		Until(Shows("The Explosion trap has been activated!"));

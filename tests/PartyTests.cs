@@ -188,8 +188,8 @@ public class PartyTests
 		Assert.Equal("Guardian", Plate(UnitList, "Leon").jobLabel.text);
 		Press(Plate(UnitList, "Leon"), "DesideButton");
 		UnitDetealWindow dw = Scenes.unitDetealWindow;
-		// Class 4 at Lv5: its own Lv1 numbers and growth at 371 %, with the Wooden Sword and Cloth Tunic.
-		Assert.Equal(new[] { "Guardian", "5", "57", "78", "358", "21", SkillData.SkillNameEn[61], SkillData.SkillTextEn[16] },
+		// Class 4 at Lv5: its own Lv1 numbers and growth at 378 %, with the Wooden Sword and Cloth Tunic.
+		Assert.Equal(new[] { "Guardian", "5", "57", "79", "360", "21", SkillData.SkillNameEn[61], SkillData.SkillTextEn[16] },
 			new[] { dw.jobLabel, dw.LevelText, dw.atText, dw.IntText, dw.HPText, dw.SrachText, dw.SkillText, dw.SkillDetealText }.Select(l => l.text));
 		Tap("UnitDetealWindow/CloseWindow");
 		Press(Plate(UnitList, "Beatrix"), "DesideButton");

@@ -12,17 +12,17 @@ public class SPDansionTests
 {
 	static DansionParts D { get { return Scenes.spDansion; } }
 
-	// A save with the starting party (units 0, 1, 2 at level 50, each in its first new class) past
+	// A save with the starting party (units 0, 1, 2 at the level given, each in its first new class) past
 	// the dungeon tutorials and with the special dungeon open, sent to a depth as the dungeon window
 	// sends it; keep departs again on the save as it stands. The statics the game keeps for a whole
 	// session start as in a new one.
-	static void Depart(int id, int seed, Action save = null, bool keep = false)
+	static void Depart(int id, int seed, Action save = null, bool keep = false, int level = 31)
 	{
 		if (!keep)
 		{
 			Play.Home(SystemLanguage.English, seed);
 			foreach (int f in new[] { 4, 5, 6 }) PlayerPrefs.SetInt("TrainingTyutorealFlg" + f, 1);
-			for (int u = 0; u < 3; u++) { PlayerPrefs.SetInt("Unit" + u, 50); PlayerPrefs.SetInt("NewClass" + u, u * 2); }
+			for (int u = 0; u < 3; u++) { PlayerPrefs.SetInt("Unit" + u, level); PlayerPrefs.SetInt("NewClass" + u, u * 2); }
 			PlayerPrefs.SetInt("CheckSPEventID", 1);
 		}
 		save?.Invoke();
@@ -48,8 +48,7 @@ public class SPDansionTests
 	}
 
 	// Plays on until the condition holds, saying yes to each fight and chest and tapping through the
-	// talks. Past the first depths the enemies outclass even this party, so there each is brought
-	// down to a size the party can fight. Seen keeps every message line shown on the way.
+	// talks. Seen keeps every message line shown on the way.
 	static string Seen = "";
 	static int Asked;
 	static string Message { get { return D.message.text; } }
@@ -57,12 +56,6 @@ public class SPDansionTests
 	{
 		for (float t = 0; t < seconds && !done(); t += 0.1f)
 		{
-			if (GlobalParam.SpecialDansionID > 2 && GlobalParam.BattleData[5, 6] == 0 && GlobalParam.maxHP[5] > 40)
-			{
-				GlobalParam.BattleData[5, 3] = GlobalParam.maxHP[5] = 40;
-				GlobalParam.BattleData[5, 1] = 25;
-				GlobalParam.BattleData[5, 2] = 0;
-			}
 			if (GlobalParam.nowStep == GlobalParam.STEP.GAME && Play.Shows("YesButton")) { Play.Tap("YesButton"); Asked++; }
 			if (D.battle.talkFlg && Math.Round(t * 10) % 6 == 0) Play.TapScreen();
 			Play.Wait(0.1f);
@@ -96,7 +89,7 @@ public class SPDansionTests
 	[Fact]
 	public void DepthRunKeepsHpShowsMetresAndItsCampEditsThePartyGoesOnAndLightsTheBossFloor()
 	{
-		Depart(0, 23, () => { PlayerPrefs.SetInt("Unit3", 50); PlayerPrefs.SetInt("NewClass3", 6); });
+		Depart(0, 23, () => { PlayerPrefs.SetInt("Unit3", 31); PlayerPrefs.SetInt("NewClass3", 6); });
 		Assert.Contains("\n0m\n", Play.Screen);
 		Run(() => Play.Shows("GoFowrdButton"));
 		Assert.Equal("You found a faint light!", Message);
@@ -104,7 +97,7 @@ public class SPDansionTests
 		Assert.Contains("\n35m\n", Play.Screen);
 		for (int i = 0; i < 3; i++) Assert.Equal(GlobalParam.BattleData[i, 3], GlobalParam.nowMemberHP[GlobalParam.BattleData[i, 0]]);
 		string party = Party();
-		Assert.Matches("^Bolton \\d+/3664, Leon \\d+/3349, Amelia \\d+/2716$", party);
+		Assert.Matches("^Bolton \\d+/3699, Leon \\d+/3380, Amelia \\d+/2741$", party);
 
 		Play.Tap("TeamWindowOpen");
 		Assert.False(Play.Shows("GoFowrdButton") || Play.Shows("SkipButton"));
@@ -117,13 +110,13 @@ public class SPDansionTests
 		Assert.Equal(new[] { "Amelia", "Feeney" }, Names(Scenes.spUnitWindow.Grid).OrderBy(n => n));
 		Press(Scenes.spUnitWindow.Grid, "Feeney", "DesideButton");
 		Assert.Equal(new[] { "Bolton", "Leon", "Feeney" }, Names(team));
-		Assert.Equal(party.Substring(0, party.IndexOf(", Amelia")) + ", Feeney 3136/3136", Party());
+		Assert.Equal(party.Substring(0, party.IndexOf(", Amelia")) + ", Feeney 3166/3166", Party());
 		Play.Tap("CloseTeamWindow");
 		Play.Tap("GoFowrdButton");
 		Play.Wait(0.5f);
 		Assert.Equal(1, GlobalParam.SpecialDansionID);
 		Assert.Contains("\n35m\n", Play.Screen);
-		Assert.Equal(party.Substring(0, party.IndexOf(", Amelia")) + ", Feeney 3136/3136", Party());
+		Assert.Equal(party.Substring(0, party.IndexOf(", Amelia")) + ", Feeney 3166/3166", Party());
 		Run(() => Play.Shows("GoFowrdButton"));
 		Play.Tap("GoFowrdButton");
 
@@ -149,7 +142,7 @@ public class SPDansionTests
 	public void ADemonKingsFightEndsInItsTalkAndTheAltarPlacesThePortalWhereItThenAppears()
 	{
 		Action save = () => { PlayerPrefs.SetInt("ClearSPDansion", 32); PlayerPrefs.SetInt("CheckSPEventID", 2); PlayerPrefs.SetInt("BloodHaveMaxNum", 10); };
-		Depart(38, 1, save);
+		Depart(38, 1, save, level: 50);
 		Assert.Equal("x6", D.battle.bloodNumLavel.text);
 		Run(Shows("LV59 Ash Demon King has revealed itself!"));
 		Run(() => !D.battle.talkFlg);
@@ -230,10 +223,10 @@ public class SPDansionTests
 	[Fact]
 	public void HpIsCarriedFromFloorToFloorEvenOnTheBenchAndANewRunStartsWhole()
 	{
-		Depart(0, 2, () => PlayerPrefs.SetInt("Unit3", 10));
+		Depart(0, 3, () => PlayerPrefs.SetInt("Unit3", 10));
 		Run(() => Play.Shows("GoFowrdButton"));
 		int leon = GlobalParam.nowMemberHP[2];
-		Assert.True(leon < 3349);
+		Assert.True(leon < 3380);
 		Play.Tap("TeamWindowOpen");
 		GameObject team = Scenes.spTeam.TeamPlate;
 		Press(team, "Leon", "DesideButton");
@@ -249,15 +242,15 @@ public class SPDansionTests
 		Play.Tap("TeamWindowOpen");
 		Play.Tap("ButtonOn");
 		Press(Scenes.spUnitWindow.Grid, "Leon", "DesideButton");
-		Assert.Equal(party.Split(", ").Append("Leon " + leon + "/3349").OrderBy(p => p), Party().Split(", ").OrderBy(p => p));
+		Assert.Equal(party.Split(", ").Append("Leon " + leon + "/3380").OrderBy(p => p), Party().Split(", ").OrderBy(p => p));
 		Play.Tap("CloseTeamWindow");
 		Play.Tap("ReturnTownButton");
 		Run(() => Play.Shows("CloseResultWindow"));
 		Play.Tap("CloseResultWindow");
 		Play.Wait(1.5f);
 
-		Depart(0, 2, keep: true);
-		Assert.Equal("Bolton 3664/3664, Leon 3349/3349, Amelia 2716/2716", Party());
+		Depart(0, 3, keep: true);
+		Assert.Equal("Bolton 3699/3699, Leon 3380/3380, Amelia 2741/2741", Party());
 		Play.NoErrors();
 	}
 
@@ -283,7 +276,7 @@ public class SPDansionTests
 		Depart(2, 17);
 		Run(() => SPDansionReport.enemyCount == 2 && GlobalParam.eventID == 0 && GlobalParam.StartEventFlg);
 		for (int i = 0; i < 3; i++) GlobalParam.BattleData[i, 3] = 1;
-		GlobalParam.BattleData[5, 1] = GlobalParam.BattleData[5, 3] = 5000;
+		GlobalParam.BattleData[5, 1] = GlobalParam.BattleData[5, 3] = 50000;
 		Run(() => Play.Shows("CloseResultWindow"));
 		Assert.Equal(GlobalParam.STEP.GAMEOVER, GlobalParam.nowStep);
 		Play.Tap("CloseResultWindow");
