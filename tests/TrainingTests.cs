@@ -32,6 +32,8 @@ public class TrainingTests
 		Engine.Tap(plate.GetComponentsInChildren<UIButton>().Single(b => b.name == "DesideButton").gameObject);
 		Play.Wait(0.3f);
 	}
+	// Asks to change Leon's class and says yes to the class offered.
+	static void ChangeLeon() { Tap("ClassChangeButton"); Pick("Leon"); Tap("YesButton"); }
 	static string Level(string name) { return Scenes.unitWindow.Grid.GetComponentsInChildren<UnitPlate>().Single(p => p.nameText.text == name).LevelText.text; }
 	static string[] Labels(params UILabel[] labels) { return labels.Select(l => l.text).ToArray(); }
 
@@ -199,9 +201,7 @@ public class TrainingTests
 		Assert.Equal(Greeting, Text);
 		Assert.Equal(4, PlayerPrefs.GetInt("NewClass2"));
 
-		Tap("ClassChangeButton");
-		Pick("Leon");
-		Tap("YesButton");
+		ChangeLeon();
 		Assert.Equal("Zordan:\nAll right. I've changed Leon's class back to [fff700]Knight[-] again.", Text);
 		Assert.False(PlayerPrefs.HasKey("NewClass2"));
 		Assert.Equal(30, PlayerPrefs.GetInt("Unit2"));
@@ -210,9 +210,7 @@ public class TrainingTests
 		Assert.Equal(Greeting, Text);
 		Assert.Equal(0, GlobalParam.WindowOpenCount);
 
-		Tap("ClassChangeButton");
-		Pick("Leon");
-		Tap("YesButton");
+		ChangeLeon();
 		Assert.Equal("12", Scenes.newClass.LevelText.text);
 		Assert.Equal("Zordan:\nAre you sure you want to change Leon's class to [fff700]Guardian[-]? (No medals required.)", Text);
 		Tap("YesButton");
@@ -230,9 +228,7 @@ public class TrainingTests
 	{
 		Save(("NormalGameEndFlg", 1), ("Unit2", 30), ("BloodPoint", 39), ("ClassChangeNum", 3));
 		Training();
-		Tap("ClassChangeButton");
-		Pick("Leon");
-		Tap("YesButton");
+		ChangeLeon();
 		Assert.Equal("Zordan:\nAre you sure you want to spend [fff700]40 medals[-] to change Leon's class to Guardian?", Text);
 		Tap("YesButton");
 		Assert.Equal("Zordan:\nYou don't have enough medals!", Text);
@@ -246,9 +242,7 @@ public class TrainingTests
 
 		Save(("NormalGameEndFlg", 1), ("Unit2", 30), ("BloodPoint", 100), ("ClassChangeNum", 12));
 		Training();
-		Tap("ClassChangeButton");
-		Pick("Leon");
-		Tap("YesButton");
+		ChangeLeon();
 		Assert.Equal("Zordan:\nAre you sure you want to spend [fff700]80 medals[-] to change Leon's class to Guardian?", Text);
 		Tap("YesButton");
 		Assert.Equal(20, PlayerPrefs.GetInt("BloodPoint"));
@@ -261,9 +255,7 @@ public class TrainingTests
 	{
 		Save(("NormalGameEndFlg", 1), ("MedalResetFlg", 1), ("Unit2", 30), ("NewUnit4", 20), ("BloodPoint", 10));
 		Training();
-		Tap("ClassChangeButton");
-		Pick("Leon");
-		Tap("YesButton");
+		ChangeLeon();
 		Assert.Equal("Zordan:\nAre you sure you want to spend [fff700]25 medals[-] to change Leon's class to Guardian?", Text);
 		Tap("YesButton");
 		Assert.Equal("Zordan:\nYou don't have enough medals!", Text);
@@ -272,9 +264,7 @@ public class TrainingTests
 		Play.Wait(3f);
 
 		PlayerPrefs.SetInt("BloodPoint", 30);
-		Tap("ClassChangeButton");
-		Pick("Leon");
-		Tap("YesButton");
+		ChangeLeon();
 		Tap("YesButton");
 		Assert.Equal(5, PlayerPrefs.GetInt("BloodPoint"));
 		Assert.Equal(1, PlayerPrefs.GetInt("MedalResetClass4"));
@@ -282,13 +272,9 @@ public class TrainingTests
 		Play.Wait(4.5f);
 
 		// Back to the base class, then to the class paid for since the reset: free.
-		Tap("ClassChangeButton");
-		Pick("Leon");
-		Tap("YesButton");
+		ChangeLeon();
 		Play.Wait(2.5f);
-		Tap("ClassChangeButton");
-		Pick("Leon");
-		Tap("YesButton");
+		ChangeLeon();
 		Assert.EndsWith("(No medals required.)", Text);
 		Tap("YesButton");
 		Assert.Equal(5, PlayerPrefs.GetInt("BloodPoint"));
