@@ -130,6 +130,14 @@ public class DansionTweenBack : MonoBehaviour
 	}
 }
 
+// The share of a loss: the result window shows its buttons only when the party fell.
+public class GameOverShare : MonoBehaviour
+{
+	public GameObject buttons;
+
+	void OnEnable() { buttons.SetActive(GlobalParam.nowStep == GlobalParam.STEP.GAMEOVER); }
+}
+
 public static partial class Scenes
 {
 	public static DansionParts dansion;
@@ -353,8 +361,9 @@ public static partial class Scenes
 		result.BlackEff = Obj("BlackEff", root, false);
 		Button("CloseResultWindow", rw, result);
 		SocialController social = Add<SocialController>(rw);
-		Button("GameOverPostLine", rw, social);
-		Button("GameOverPostTwitter", rw, social);
+		GameObject share = Add<GameOverShare>(rw).buttons = Obj("GameOverShare", rw, false);
+		Button("GameOverPostLine", share, social);
+		Button("GameOverPostTwitter", share, social);
 		return d;
 	}
 }

@@ -53,7 +53,8 @@ public static partial class Scenes
 		Fade(ds.blackEff, 1f, 0f, 0.5f, null, null, true);
 	}
 
-	// The host's name for a floor plate: the text it shows, so that `tap 4th floor` picks that floor.
+	// The host's name for a list's plate: the text it shows, so that `tap 4th floor` picks that floor and
+	// `tap Leon/DesideButton` that unit's button (`look` lists a plate's buttons under its name).
 	public sealed class PlateName : MonoBehaviour
 	{
 		public UILabel label;

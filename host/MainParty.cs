@@ -123,6 +123,7 @@ public static partial class Scenes
 		English(Label("Caption", up.PositionButton[0], "前列へ"), "To front");
 		English(Label("Caption", up.PositionButton[1], "後列へ"), "To back");
 		up.deadColor = Colors(2);
+		Add<PlateName>(go).label = up.nameText;
 		return go;
 	}
 
@@ -191,6 +192,7 @@ public static partial class Scenes
 		iw.startPlate.SetActive(false);
 		iw.margin = 0.2f;
 		iw.generatePlate = PartyItemPlate("ItemPlate", "ChoiceButton");
+		Add<PlateName>(iw.generatePlate).label = iw.generatePlate.GetComponent<ItemPlate>().itemNameLabel;
 		Engine.MakePrefab(iw.generatePlate);
 		return iw;
 	}

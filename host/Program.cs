@@ -83,7 +83,8 @@ public static class Program
 		return go.GetComponent<UIButton>() != null || go.GetComponent<Collider>() != null;
 	}
 
-	// The scene's name, every active label's text as it shows now and every active button.
+	// The scene's name, every active label's text as it shows now and every active button (a plate's
+	// under the plate's name).
 	public static string Look()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -95,7 +96,9 @@ public static class Program
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && label.enabled && label.alpha > 0.01f && !string.IsNullOrEmpty(Shown(label)))
 				sb.Append(Shown(label)).Append('\n');
-			if (Tappable(go) && !buttons.Contains(go.name)) buttons.Add(go.name);
+			Transform plate = go.transform.parent;
+			string name = plate != null && plate.GetComponent<Scenes.PlateName>() != null ? plate.name + "/" + go.name : go.name;
+			if (Tappable(go) && !buttons.Contains(name)) buttons.Add(name);
 		}
 		if (buttons.Count > 0) sb.Append("[buttons] ").Append(string.Join(", ", buttons)).Append('\n');
 		foreach (string url in Engine.OpenedUrls) sb.Append("[opened] ").Append(url).Append('\n');

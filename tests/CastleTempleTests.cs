@@ -383,7 +383,7 @@ public class CastleTempleTests
 		Play.Tap("OpenCasseleWindow");
 		Play.Wait(1f);
 		Assert.Contains("Klaus:", Scenes.town.home.tyutorealControoler.GetComponent<TyutorealController>().text.text);
-		for (int i = 0; i < 40 && !PlayerPrefs.HasKey("TrainingTyutorealFlg2"); i++) { Play.TapScreen(); Play.Wait(0.1f); }
+		for (int i = 0; i < 40 && !PlayerPrefs.HasKey("TrainingTyutorealFlg2"); i++) { Assert.False(Play.Shows("MoreBloodButton")); Play.TapScreen(); Play.Wait(0.1f); }
 		Play.Wait(2f);
 		Assert.Equal(Greeting, Text);
 		Assert.True(Play.Shows("MoreBloodButton"));

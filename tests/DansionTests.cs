@@ -272,6 +272,8 @@ public class DansionTests
 		Assert.Equal(0, PlayerPrefs.GetInt("ClearDansion"));
 		Play.Tap("GameOverPostTwitter");
 		Assert.Contains(Uri.EscapeDataString("All item was lost in The Lighthouse of the World 1th floor.\n[lost items]\nUncommon items 1\n20Gold\n"), Play.Screen);
+		Play.Tap("GameOverPostLine");
+		Assert.Contains("[opened] http://line.me/R/msg/text/?", Play.Screen);
 		Play.Tap("CloseResultWindow");
 		Play.Wait(1.5f);
 		Assert.Equal("Main", Play.Scene);
@@ -344,6 +346,7 @@ public class DansionTests
 		Assert.NotEqual(gold + "G", D.result.getGoldLabel.text);
 		Until(() => D.result.getGoldLabel.text == gold + "G");
 		Assert.Contains("Your acquired Items\nRing of Renewal\nYou will recover 5 HP with every step you take. / HP+10\n\nRARE\nNEW\n", Play.Screen);
+		Assert.False(Play.Shows("GameOverPostLine") || Play.Shows("GameOverPostTwitter"));
 		Assert.Equal(items, D.result.ItemGrid.transform.childCount);
 		Assert.Equal(500 + gold, PlayerPrefs.GetInt("HaveGold"));
 		Assert.Equal(1, PlayerPrefs.GetInt("HaveItem1005"));

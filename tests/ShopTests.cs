@@ -51,7 +51,8 @@ public class ShopTests
 		Tap("ChangeTab3");
 		Assert.Empty(Names());
 		Tap("ChangeTab0");
-		Press(Item("Copper Sword"));
+		Assert.Contains("Dagger/ChoiceButton, Short Bow/ChoiceButton, Copper Sword/ChoiceButton", Play.Screen);
+		Tap("Copper Sword/ChoiceButton");
 		Assert.Equal(Thanks, Text);
 		Assert.Equal(850, Gold);
 		Assert.Equal(850, GlobalParam.haveGold);

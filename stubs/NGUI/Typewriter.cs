@@ -1,4 +1,5 @@
-// Stand-in for the NGUI plug-in: TypewriterEffect (reveals a UILabel's text a few characters at a time).
+// Stand-in for the NGUI plug-in: TypewriterEffect (reveals a UILabel's text a few characters at a time;
+// on a label with no text it waits for text).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,6 +22,7 @@ public class TypewriterEffect : MonoBehaviour
 	{
 		if (!mActive) return;
 		if (label == null) { Finish(); return; }
+		if (label.printedLength == 0) return;
 		mShown += Math.Max(charsPerSecond, 1) * Time.deltaTime;
 		if ((int)mShown < label.printedLength) label.shownChars = (int)mShown;
 		else Finish();
