@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -558,10 +559,45 @@ public class DansionTests
 	}
 
 	[Fact]
-	public void DropsComeFromTheAskedRarityButNeverTheUnitsOrTheDemonKingsOwnItem()
+	public void ATempleBlessingDoublesTheChestDropsOfOneRunAndTheNextHomeClearsIt()
+	{
+		Depart(10, 1, save: () => { PlayerPrefs.SetInt("MagicEffect", 1); PlayerPrefs.SetInt("TrainingTyutorealFlg7", 1); });
+		Play.Wait(0.1f);
+		MethodInfo choice = typeof(ReportBattleLog).GetMethod("DropItemChoice", BindingFlags.Instance | BindingFlags.NonPublic);
+		Func<int> drops = () =>
+		{
+			int n = 0;
+			for (int i = 0; i < 2000; i++, GlobalParam.getItemCount = 0)
+				if ((int)choice.Invoke(D.setting.reportBattleLog, null) != -1) n++;
+			return n;
+		};
+		int saved = GlobalParam.BattleData[5, 0];
+		GlobalParam.BattleData[5, 0] = 0;
+		int blessed = drops();
+		PlayerPrefs.SetInt("MagicEffect", -1);
+		int plain = drops();
+		Assert.InRange(blessed, plain * 17 / 10, plain * 23 / 10);
+		PlayerPrefs.SetInt("MagicEffect", 1);
+		GlobalParam.BattleData[5, 0] = saved;
+		PlayOn(() => Play.Shows("CloseResultWindow"));
+		Assert.Equal(1, PlayerPrefs.GetInt("MagicEffectDell"));
+		Play.Tap("CloseResultWindow");
+		Play.Wait(1.5f);
+		Assert.Equal(-1, PlayerPrefs.GetInt("MagicEffect"));
+		Play.Tap("OpenTempleWindow");
+		Play.Wait(3f);
+		Play.Tap("TorejyarAppearUpButton");
+		Play.Wait(4f);
+		Assert.Contains("receive a bit of luck?", Scenes.temple.text.text);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void DropsComeFromTheAskedRarityButNeverTheUnitsOrTheDemonKingsOwnItemAndALargeBlessingRaisesOneInFour()
 	{
 		GetDoropItem.GetDropItemList();
 		UnityEngine.Random.InitState(1);
+		PlayerPrefs.SetInt("MagicEffect", -1);
 		for (int rarity = 0; rarity <= 4; rarity++)
 		{
 			System.Collections.Generic.HashSet<int> seen = new System.Collections.Generic.HashSet<int>();
@@ -574,6 +610,10 @@ public class DansionTests
 				Assert.DoesNotContain(id, new[] { 2073, 2090 });
 			}
 		}
+		PlayerPrefs.SetInt("MagicEffect", 2);
+		int raised = Enumerable.Range(0, 2000).Count(i => ItemData.ItemDatas[GetDoropItem.GetDropItemID(1), 4] == 2);
+		Assert.InRange(raised, 440, 560);
+		Assert.Equal(4, ItemData.ItemDatas[GetDoropItem.GetDropItemID(4), 4]);
 	}
 
 	[Fact]

@@ -28,6 +28,9 @@ public class GetDoropItem {
 	/// そのレア度(ItemDatas[ID,4])のアイテムを1つ選ぶ。-1 = none of that rarity.
 	/// </summary>
 	public static int GetDropItemID(int rarity) {
+		// The temple's large luck (MagicEffect 2): one draw in four comes from the next rarity up.
+		if (PlayerPrefs.GetInt("MagicEffect") == 2 && rarity < 4 && Random.Range(0, 4) == 0)
+			rarity++;
 		int maxPar = 0;
 		for (int i = 0; i < dropItemDataList.Count; i++) {
 			if (ItemData.ItemDatas[dropItemDataList[i].ID, 4] == rarity)

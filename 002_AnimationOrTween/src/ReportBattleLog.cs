@@ -833,6 +833,10 @@ public class ReportBattleLog : MonoBehaviour
 		if (GlobalParam.spEnemyFlg || SPDansionReport.enemyCount >= 4) {
 			rareID = 3;
 		}
+		// The temple's small luck (MagicEffect 1) doubles the chance of a chest.
+		if (PlayerPrefs.GetInt ("MagicEffect") == 1) {
+			dropRate *= 2;
+		}
 		if (dropRate > Random.Range (0, 10000)) {
 			itemID = AddItem (GetDoropItem.GetDropItemID (rareID));
 		}

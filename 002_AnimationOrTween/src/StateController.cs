@@ -172,6 +172,11 @@ public class StateController : MonoBehaviour {
 		{
 			resultWindow.SendMessage("InstanceData");
 		}
+		// The temple's blessing lasts one run: the next home screen clears it.
+		if(PlayerPrefs.GetInt("MagicEffect") > 0)
+		{
+			PlayerPrefs.SetInt("MagicEffectDell", 1);
+		}
 		PlayerPrefs.Save();
 	}
 
