@@ -194,5 +194,10 @@ public class TownTests
 		Assert.Equal(40, PlayerPrefs.GetInt("Unit11"));
 		Play.Tap("ShowDebugButton");
 		Assert.False(Play.Shows("GetGold"));
+		Play.Fresh_Keep();
+		Play.Tap("OpenBarWindow");
+		Play.Tap("OpenUnitWindow");
+		Assert.Contains("Leon\nKnight\nLv\n40\n", Play.Screen);
+		Play.NoErrors();
 	}
 }

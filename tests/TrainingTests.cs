@@ -112,9 +112,9 @@ public class TrainingTests
 	}
 
 	[Fact]
-	public void LevelCapIs30ForABaseClassAnd50AfterAClassChangeAndForBeatrix()
+	public void LevelCapIs40ForABaseClassAnd50AfterAClassChangeAndForBeatrix()
 	{
-		Save(("Unit3", 30), ("NewClass4", 8), ("Unit4", 30), ("Unit12", 50), ("HaveGold", 99999));
+		Save(("Unit3", 40), ("NewClass4", 8), ("Unit4", 30), ("Unit12", 50), ("HaveGold", 99999));
 		Training();
 		Tap("OpenUnitWindow");
 		Pick("Feeney");

@@ -91,12 +91,13 @@ public class UnitData : MonoBehaviour {
 
 	/// <summary>
 	/// 基本クラスの成長率(%)、Lv1から。Stat = Lv1 value + growth × rate / 100.
-	/// The length is the level cap (30, the level a class change needs).
+	/// The length is the level cap (40, the level DebugScript.GetUnit gives; a class change needs 30).
 	/// </summary>
 	public static int[] unit0Param = new int[] {
 		0, 60, 126, 192, 264, 336, 414, 492, 576, 660,
 		750, 840, 936, 1032, 1134, 1236, 1344, 1452, 1566, 1680,
-		1800, 1920, 2046, 2172, 2304, 2436, 2574, 2712, 2856, 3000
+		1800, 1920, 2046, 2172, 2304, 2436, 2574, 2712, 2856, 3000,
+		3150, 3300, 3456, 3612, 3774, 3936, 4104, 4272, 4446, 4620
 	};
 
 	/// <summary>
