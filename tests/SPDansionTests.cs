@@ -15,7 +15,7 @@ public class SPDansionTests
 	// A save with the starting party (units 0, 1, 2 at the level given, each in its first new class) past
 	// the dungeon tutorials and with the special dungeon open, sent to a depth as the dungeon window
 	// sends it; keep departs again on the save as it stands. The statics the game keeps for a whole
-	// session start as in a new one.
+	// session start as in a new one. A depth below 0 stays at home.
 	static void Depart(int id, int seed, Action save = null, bool keep = false, int level = 31)
 	{
 		if (!keep)
@@ -32,7 +32,7 @@ public class SPDansionTests
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsInitOnly && !f.IsLiteral && !f.FieldType.IsArray && !f.FieldType.IsGenericType) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		Seen = "";
-		Go(id);
+		if (id >= 0) Go(id);
 	}
 
 	// What DansionSelectController does on a special departure.
@@ -183,6 +183,51 @@ public class SPDansionTests
 		Play.Wait(0.2f);
 		Assert.True(Lit("BloodPortal") > 0);
 		Assert.True(Play.Shows("BloodPortalButton"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void AFloorPickedAndCancelledBeforeTheSpecialListLeavesTheEntranceItsCamp()
+	{
+		Depart(-1, 23, () => { PlayerPrefs.SetInt("ClearDansion", 75); PlayerPrefs.SetInt("TrainingTyutorealFlg8", 1); });
+		Play.Tap("OpenDansionWindow");
+		Play.Wait(1f);
+		Play.Tap("The top floor");
+		Play.Wait(3f);
+		Play.Tap("NoButton");
+		Play.Tap("DansionChange");
+		Play.Tap("Entrance");
+		Play.Wait(3f);
+		Play.Tap("YesButton");
+		Play.Wait(1f);
+		Assert.Equal("SPDansion", Play.Scene);
+		Run(() => Play.Shows("GoFowrdButton"), 120f);
+		Assert.Equal("You found a faint light!", Message);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TheCampRefusesToGoOnWithAnEmptyPartyUntilAMemberIsAdded()
+	{
+		Depart(0, 23);
+		Run(() => Play.Shows("GoFowrdButton"));
+		Play.Tap("TeamWindowOpen");
+		foreach (string name in new[] { "Bolton", "Leon", "Amelia" }) { Play.Wait(0.1f); Play.Tap(name + "/DesideButton"); }
+		Play.Tap("CloseTeamWindow");
+		Play.Tap("GoFowrdButton");
+		Play.Wait(0.5f);
+		Assert.Contains("\nYou have not chosen your party members.\n", Play.Screen);
+		Assert.Equal(0, GlobalParam.SpecialDansionID);
+		Play.Tap("ArratWindow/CloseWindow");
+		Play.Tap("TeamWindowOpen");
+		Play.Tap("ButtonOn");
+		Play.Wait(0.3f);
+		Play.Tap("Leon/DesideButton");
+		Play.Tap("CloseTeamWindow");
+		Play.Tap("GoFowrdButton");
+		Play.Wait(0.5f);
+		Assert.Equal(1, GlobalParam.SpecialDansionID);
+		Assert.StartsWith("Leon ", Party());
 		Play.NoErrors();
 	}
 

@@ -25,6 +25,14 @@ public class CampMenuControoler : MonoBehaviour {
 	public void GoFowrdButton()
 	{
 		soundControoler.SoundPlay(35);
+		// As at the dungeon select, a party with no member cannot go on (alert 1).
+		if (System.Array.TrueForAll(GetState.GetMissionMember(), id => id == -1))
+		{
+			GlobalParam.WindowOpenCount++;
+			arratWindow.gameObject.SetActive(true);
+			arratWindow.ShowText(1);
+			return;
+		}
 		GlobalParam.nextStep = GlobalParam.STEP.GAMERESTART;
 		gameObject.SetActive(false);
 	}

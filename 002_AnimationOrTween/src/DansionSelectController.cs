@@ -405,6 +405,8 @@ public class DansionSelectController : MonoBehaviour
             // the prompt. The current party and the five team positions are copied into Start*
             // keys before the scene loads.
             GlobalParam.totalDistance = (GlobalParam.SpecialDansionID / 3) * 100;
+            // A normal floor picked and cancelled before the switch must not steer the special run.
+            GlobalParam.MissionID = 0;
             string str = PlayerPrefs.GetString("MissionMember");
             PlayerPrefs.SetString("StartParty", str);
 
