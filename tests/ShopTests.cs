@@ -274,4 +274,18 @@ public class ShopTests
 		}
 		Play.NoErrors();
 	}
+
+	[Fact]
+	public void TheTypeSortOrdersEachTabByItsOwnRule()
+	{
+		Save(("HaveItem1", 1), ("HaveItem3", 1), ("HaveItem5", 1), ("HaveItem1000", 1), ("HaveItem1001", 1), ("HaveItem1004", 1));
+		Shop("OpenSellItemWindow");
+		for (int i = 0; i < 4; i++) Tap("SortButton");
+		Assert.Equal("Type", Scenes.shopItemWindow.sortText.text);
+		Tap("ChangeTab2");
+		Assert.Equal(new[] { "Regen Potion(1)", "Ring of Skill(1)", "Life Tonic(1)" }, Names());
+		Tap("ChangeTab0");
+		Assert.Equal(new[] { "Short Bow(1)", "Hand Axe(1)", "Copper Sword(1)" }, Names());
+		Play.NoErrors();
+	}
 }

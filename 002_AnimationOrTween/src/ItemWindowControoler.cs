@@ -306,6 +306,8 @@ public class ItemWindowControoler : MonoBehaviour
         DellListPlate();
 
         tabType = 0;
+        // Sorted for the tab shown: the Type order differs between Goods and the others.
+        DoItemSort();
         backCollider.transform.position = Vector3.zero;
 
         if (type == 0)
@@ -323,6 +325,7 @@ public class ItemWindowControoler : MonoBehaviour
         DellListPlate();
 
         tabType = 1;
+        DoItemSort();
         backCollider.transform.position = Vector3.zero;
 
         if (type == 0)
@@ -340,6 +343,7 @@ public class ItemWindowControoler : MonoBehaviour
         DellListPlate();
 
         tabType = 2;
+        DoItemSort();
         backCollider.transform.position = Vector3.zero;
 
         if (type == 0)
@@ -357,6 +361,7 @@ public class ItemWindowControoler : MonoBehaviour
         DellListPlate();
 
         tabType = 3;
+        DoItemSort();
         backCollider.transform.position = Vector3.zero;
 
         if (type == 0)
