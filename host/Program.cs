@@ -96,9 +96,10 @@ public static class Program
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && label.enabled && label.alpha > 0.01f && !string.IsNullOrEmpty(Shown(label)))
 				sb.Append(Shown(label)).Append('\n');
+			if (!Tappable(go)) continue;
 			Transform plate = go.transform.parent;
 			string name = plate != null && plate.GetComponent<Scenes.PlateName>() != null ? plate.name + "/" + go.name : go.name;
-			if (Tappable(go) && !buttons.Contains(name)) buttons.Add(name);
+			if (!buttons.Contains(name)) buttons.Add(name);
 		}
 		if (buttons.Count > 0) sb.Append("[buttons] ").Append(string.Join(", ", buttons)).Append('\n');
 		foreach (string url in Engine.OpenedUrls) sb.Append("[opened] ").Append(url).Append('\n');

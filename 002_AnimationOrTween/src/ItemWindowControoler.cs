@@ -48,7 +48,7 @@ public class ItemWindowControoler : MonoBehaviour
         {
             defaltVec = gridObj.transform.position;
             GetState.GetItemData();
-            // The list is read again in ID order after CallItemWindow sorted it, so sort it anew.
+            // The list is read again in ID order after the tab sorted it, so sort it anew.
             DoItemSort();
             instanceFlg = true;
         }
@@ -106,7 +106,7 @@ public class ItemWindowControoler : MonoBehaviour
         {
             defaltVec = gridObj.transform.position;
             GetState.GetItemData();
-            // The list is read again in ID order after CallShopItemWindow sorted it, so sort it anew.
+            // The list is read again in ID order after the tab sorted it, so sort it anew.
             DoItemSort();
             instanceFlg = true;
         }
@@ -244,8 +244,6 @@ public class ItemWindowControoler : MonoBehaviour
         type = _type;
         showMode = mode;
 
-        DoItemSort();
-
         if (tabNum != -1)
         {
             tabType = tabNum;
@@ -278,8 +276,6 @@ public class ItemWindowControoler : MonoBehaviour
         unitID = _unitID;
         type = 0;
 
-        DoItemSort();
-
         switch (tabNum)
         {
             case 0:
@@ -306,7 +302,8 @@ public class ItemWindowControoler : MonoBehaviour
         DellListPlate();
 
         tabType = 0;
-        // Sorted for the tab shown: the Type order differs between Goods and the others.
+        // Sorted for the tab shown (the Type order differs between Goods and the others); the
+        // window's openings sort here too.
         DoItemSort();
         backCollider.transform.position = Vector3.zero;
 
