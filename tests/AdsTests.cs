@@ -105,6 +105,9 @@ public class AdsTests
 		Assert.True(Play.Shows("ShowAdWatchWindow"));
 		HomeWithProgress(3, 11.5);
 		Assert.False(Play.Shows("ShowAdWatchWindow"));
+		PlayerPrefs.SetString("AdButtonTime", DateTime.Now.AddMinutes(-12.5).ToString());
+		Play.Wait(1.1f);
+		Assert.True(Play.Shows("ShowAdWatchWindow"));
 		HomeWithProgress(3, 12.5);
 		Assert.True(Play.Shows("ShowAdWatchWindow"));
 		HomeWithProgress(3, 65);

@@ -84,7 +84,7 @@ public class DansionSelectTests
 		Play.Wait(1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("PlaimaryDansion"));
 		Assert.Equal("300m deep, 200m deep, 100m deep, Entrance", Plates(true));
-		Assert.Equal("400m deep, 500m deep, 600m deep, 700m deep, 800m deep, 900m deep, 1000m deep", Plates(false));
+		Assert.Equal("400m deep, 500m deep, 600m deep, 700m deep, 800m deep, 900m deep, 1000m deep, The Abyss", Plates(false));
 		Assert.Equal(Vector3.zero, Scenes.town.home.dansionTitle[1].transform.localPosition);
 		Assert.Equal(new Vector3(0, 400, 0), Scenes.town.home.dansionTitle[0].transform.localPosition);
 		Play.Tap("CloseDansionWindow");
@@ -183,7 +183,7 @@ public class DansionSelectTests
 		Open();
 		Assert.Equal("", Plates(true));
 		Assert.StartsWith("Entrance, 100m deep", Plates(false));
-		Assert.DoesNotContain("The Abyss", Plates(false));
+		Assert.EndsWith("1000m deep, The Abyss", Plates(false));
 		Play.Tap("CloseDansionWindow");
 
 		PlayerPrefs.SetInt("CheckSPEventID", 2);

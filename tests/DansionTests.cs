@@ -188,7 +188,7 @@ public class DansionTests
 	[Fact]
 	public void ChestIsOpenedByAMemberOrLeftOrItsTrapFiresWhenNobodyCanOpenIt()
 	{
-		Depart(0, 121, save: Rogue);
+		Depart(0, 231, save: Rogue);
 		Until(Shows("You have discovered a Treasure Chest!"));
 		Assert.Contains("Don’t open", Play.Screen);
 		Play.Tap("YesButton");
@@ -204,12 +204,18 @@ public class DansionTests
 		Assert.False(Play.Shows("TreasureChest2(Clone)"));
 		Until(() => GlobalParam.eventID == -1);
 
-		Depart(0, 130);
+		Depart(0, 267);
 		Answer("YesButton");
 		Until(Shows("The Guillotine trap has been activated!"));
 		Until(Shows("Leon has suffered [fff700]48[-] hits of damage!"));
 		Until(() => GlobalParam.eventID == -1);
 		Assert.Equal(0, GlobalParam.getItemCount);
+
+		// The attempts are rated against the trap that then fires, drawn with the chest.
+		Depart(0, 387);
+		Answer("YesButton");
+		Assert.Equal(1, typeof(ReportTorejarLog).GetField("trapID", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(D.setting.reportTorejarLog));
+		Until(Shows("The Explosion trap has been activated!"));
 		Play.NoErrors();
 	}
 

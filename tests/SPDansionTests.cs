@@ -89,7 +89,7 @@ public class SPDansionTests
 	[Fact]
 	public void DepthRunKeepsHpShowsMetresAndItsCampEditsThePartyGoesOnAndLightsTheBossFloor()
 	{
-		Depart(0, 23, () => { PlayerPrefs.SetInt("Unit3", 31); PlayerPrefs.SetInt("NewClass3", 6); });
+		Depart(0, 22, () => { PlayerPrefs.SetInt("Unit3", 31); PlayerPrefs.SetInt("NewClass3", 6); });
 		Assert.Contains("\n0m\n", Play.Screen);
 		Run(() => Play.Shows("GoFowrdButton"));
 		Assert.Equal("You found a faint light!", Message);
@@ -183,6 +183,20 @@ public class SPDansionTests
 		Play.Wait(0.2f);
 		Assert.True(Lit("BloodPortal") > 0);
 		Assert.True(Play.Shows("BloodPortalButton"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TheLastDemonKingsTalksRunToTheEndOfTheirTables()
+	{
+		Depart(62, 1, () => { PlayerPrefs.SetInt("ClearSPDansion", 61); PlayerPrefs.SetInt("CheckSPEventID", 2); PlayerPrefs.SetInt("BloodHaveMaxNum", 10); }, level: 50);
+		Run(Shows("has revealed itself!"));
+		Run(() => !D.battle.talkFlg);
+		Assert.Contains("Demon King:\nI am the king of the abyss. Kneel.\nAmelia:\nWe end it all here!\n", Seen);
+		Run(() => PlayerPrefs.GetInt("DemonKingKillFlg62") == 1);
+		Assert.Equal(5, PlayerPrefs.GetInt("HaveItem2073"));
+		Run(() => !D.battle.talkFlg);
+		Assert.Contains("Amelia:\nIt's over... let's go home, Commander.\n", Seen);
 		Play.NoErrors();
 	}
 
@@ -312,13 +326,13 @@ public class SPDansionTests
 	[Fact]
 	public void AVortexSendsItsDrawnWavesUnaskedAndAPartyFallenInsideLeavesTheNextRunWhole()
 	{
-		Depart(2, 17);
+		Depart(2, 74);
 		var vortex = Vortex();
 		int waves = SPDansionReport.randEnemyNum;
 		Assert.InRange(waves, 2, 5);
 		Assert.Equal((waves, waves, 0), vortex);
 
-		Depart(2, 17);
+		Depart(2, 74);
 		Run(() => SPDansionReport.enemyCount == 2 && GlobalParam.eventID == 0 && GlobalParam.StartEventFlg);
 		for (int i = 0; i < 3; i++) GlobalParam.BattleData[i, 3] = 1;
 		GlobalParam.BattleData[5, 1] = GlobalParam.BattleData[5, 3] = 50000;

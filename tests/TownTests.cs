@@ -24,7 +24,9 @@ public class TownTests
 		Assert.Contains("Juriy:\nWhat else do you want to ask?", Play.Screen);
 		Assert.Equal(menu.from, menu.transform.localPosition);
 		Play.Tap("HelpButton3");
-		Play.Wait(1f);
+		Play.Wait(0.3f);
+		Assert.Contains("What else do you want to ask?", Play.Screen);
+		Play.Wait(0.7f);
 		Assert.DoesNotContain("What else do you want to ask?", Play.Screen);
 		Play.Tap("CloseTyutorealWindow");
 		Play.Wait(2f);

@@ -785,7 +785,7 @@ public class BattleControoler : MonoBehaviour {
 		for(skillUserIndex = 0; skillUserIndex < GlobalParam.BattleData.GetLength(0); skillUserIndex++)
 		{
 			//生存しているユニットでゴールド獲得を持つキャラがいるかどうか
-			if(GlobalParam.BattleData[skillUserIndex,6] == 0 && skillUserIndex != 5 
+			if(skillIndex == -1 && GlobalParam.BattleData[skillUserIndex,6] == 0 && skillUserIndex != 5 
 			   && SkillData.SkillDatas[GlobalParam.BattleData[skillUserIndex,5],3] == 7)
 			{
 				skillIndex = CheckSkills(skillUserIndex);

@@ -182,12 +182,12 @@ public class DansionSelectController : MonoBehaviour
         }
         count = 0;
         // The locked floors above the reached one are numbered SPdansionMaxFloor - i for i from
-        // limitFloor - 1 down to 1. For example, with max 11 and reached floor 8, limitFloor is 3
-        // and floors 9 and 10 are added. Because of the cap, the else branch only runs if
+        // limitFloor - 1 down to 0. For example, with max 11 and reached floor 8, limitFloor is 3
+        // and floors 9, 10 and 11 are added. Because of the cap, the else branch only runs if
         // SPdansionMaxFloor itself goes negative.
         if (limitFloor >= 0)
         {
-            for (int i = limitFloor - 1; i > 0; i--)
+            for (int i = limitFloor - 1; i >= 0; i--)
             {
 
                 GameObject prefab = (GameObject)Instantiate(generatePlate);

@@ -255,7 +255,7 @@ public class DansionVewer : MonoBehaviour
 					healPoint = (int)(GlobalParam.maxHP[targetDataIndex] * SkillData.SkillDatas[skillID, 1] / 100f);
 				}
 				ShowHealEffect(targetDataIndex, effectNum, healPoint);
-				break;
+				return;
 			case 3:
 				//ダメージ
 				Instantiate(HitEff[effectNum], TargetObj[targetNum].transform.position, HitEff[effectNum].transform.rotation);
@@ -433,8 +433,8 @@ public class DansionVewer : MonoBehaviour
 				break;
 		}
 
-		// Every case falls through to this sound, including skill types not listed in the switch,
-		// which spawn nothing.
+		// Every case but the heal, whose ShowHealEffect plays it, falls through to this sound,
+		// including skill types not listed in the switch, which spawn nothing.
 		soundControoler.SoundPlay(effectNum);
 	}
 

@@ -323,6 +323,7 @@ public class EventController : MonoBehaviour {
 					}
 					
 				}
+				nextNum = 0;
 				
 				
 			}

@@ -365,7 +365,7 @@ public class EventData : MonoBehaviour {
 	/// ダンジョンでの会話 [キー, テキスト]. Key = MissionID, or SpecialDansionID+100 in the special
 	/// dungeon: one block for each boss floor (MissionDatas column 8 or DansionSpecialMissonData row 2
 	/// not -1). EventTalkLog.BuildTalkText returns a block one line a call; the first row with another
-	/// key ends it, so the empty last row closes the last block.
+	/// key or the end of the table ends it.
 	/// </summary>
 	public static string[,] BattleTextJp = new string[,] {
 		{"2", "アメリア：\n団長、この階の主が現れました！"},
@@ -454,7 +454,6 @@ public class EventData : MonoBehaviour {
 		{"159", "カルロス：\n最後まで付き合うぜ。"},
 		{"162", "魔王：\n我こそ深淵の王。ひれ伏せ。"},
 		{"162", "アメリア：\nここで全てを終わらせます！"},
-		{"", ""},
 	};
 
 	/// <summary>
@@ -547,13 +546,11 @@ public class EventData : MonoBehaviour {
 		{"159", "Carlos:\nI'm with you to the end."},
 		{"162", "Demon King:\nI am the king of the abyss. Kneel."},
 		{"162", "Amelia:\nWe end it all here!"},
-		{"", ""},
 	};
 
 	/// <summary>
 	/// 魔王を倒した後の会話 [キー, テキスト]. Key = SpecialDansionID+100 of the demon king floors 38,
-	/// 44, 50, 56 and 62. Read by EventTalkLog.BuildDevikKingBattleEndTalkText like BattleTextJp; the
-	/// empty last row closes the last block.
+	/// 44, 50, 56 and 62. Read by EventTalkLog.BuildDevikKingBattleEndTalkText like BattleTextJp.
 	/// </summary>
 	public static string[,] DevilBattleEndJp = new string[,] {
 		{"138", "魔王：\nぐぬ…だが深淵には、まだ我が同胞がいる…"},
@@ -566,7 +563,6 @@ public class EventData : MonoBehaviour {
 		{"156", "ドゥーガルド：\nかまわん。皆で挑むまでじゃ。"},
 		{"162", "魔王：\n深淵の王が…敗れるとは…"},
 		{"162", "アメリア：\n終わりました…帰りましょう、団長。"},
-		{"", ""},
 	};
 
 	/// <summary>
@@ -583,6 +579,5 @@ public class EventData : MonoBehaviour {
 		{"156", "Duggard:\nNo matter. We face him together."},
 		{"162", "Demon King:\nThe king of the abyss... defeated..."},
 		{"162", "Amelia:\nIt's over... let's go home, Commander."},
-		{"", ""},
 	};
 }

@@ -21,8 +21,8 @@ public class EventTalkLog : MonoBehaviour
 	/// <summary>
 	/// Returns the next story line for the current event, one per call, from EventData.BattleTextJp
 	/// when langage is 0 and from BattleTextEn otherwise. Special dungeons use SpecialDansionID+100
-	/// as the event key; for example, ID 5 looks up rows keyed "105". If the event's block runs to
-	/// the last row of the table, the loop ends without the reset branch, so the state stays set.
+	/// as the event key; for example, ID 5 looks up rows keyed "105". The end of the table ends the
+	/// last block as another row does.
 	/// </summary>
 	public static string BuildTalkText()
 	{
@@ -38,9 +38,9 @@ public class EventTalkLog : MonoBehaviour
 			}
 			// Resumes from the row after the last line shown; rows for one event must be
 			// contiguous, because the first non-matching row after a match ends the scene.
-			for(int i = contenewCount;i<EventData.BattleTextJp.GetLength(0);i++)
+			for(int i = contenewCount;i<=EventData.BattleTextJp.GetLength(0);i++)
 			{
-				if(EventData.BattleTextJp[i,0] == eventID.ToString())
+				if(i<EventData.BattleTextJp.GetLength(0) && EventData.BattleTextJp[i,0] == eventID.ToString())
 				{
 					getTalk = EventData.BattleTextJp[i,1];
 					contenewCount = i+1;
@@ -67,9 +67,9 @@ public class EventTalkLog : MonoBehaviour
 				eventID = GlobalParam.MissionID;
 			}
 			
-			for(int i = contenewCount;i<EventData.BattleTextEn.GetLength(0);i++)
+			for(int i = contenewCount;i<=EventData.BattleTextEn.GetLength(0);i++)
 			{
-				if(EventData.BattleTextEn[i,0] == eventID.ToString())
+				if(i<EventData.BattleTextEn.GetLength(0) && EventData.BattleTextEn[i,0] == eventID.ToString())
 				{
 					getTalk = EventData.BattleTextEn[i,1];
 					contenewCount = i+1;
@@ -202,9 +202,9 @@ public class EventTalkLog : MonoBehaviour
 			}else{
 				eventID = GlobalParam.MissionID;
 			}
-			for(int i = contenewCount;i<EventData.DevilBattleEndJp.GetLength(0);i++)
+			for(int i = contenewCount;i<=EventData.DevilBattleEndJp.GetLength(0);i++)
 			{
-				if(EventData.DevilBattleEndJp[i,0] == eventID.ToString())
+				if(i<EventData.DevilBattleEndJp.GetLength(0) && EventData.DevilBattleEndJp[i,0] == eventID.ToString())
 				{
 					getTalk = EventData.DevilBattleEndJp[i,1];
 					contenewCount = i+1;
@@ -236,9 +236,9 @@ public class EventTalkLog : MonoBehaviour
 				eventID = GlobalParam.MissionID;
 			}
 			
-			for(int i = contenewCount;i<EventData.DevilBattleEndEn.GetLength(0);i++)
+			for(int i = contenewCount;i<=EventData.DevilBattleEndEn.GetLength(0);i++)
 			{
-				if(EventData.DevilBattleEndEn[i,0] == eventID.ToString())
+				if(i<EventData.DevilBattleEndEn.GetLength(0) && EventData.DevilBattleEndEn[i,0] == eventID.ToString())
 				{
 					getTalk = EventData.DevilBattleEndEn[i,1];
 					contenewCount = i+1;

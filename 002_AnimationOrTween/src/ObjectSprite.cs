@@ -47,7 +47,8 @@ public class ObjectSprite : MonoBehaviour {
 			}
 			if(GlobalParam.damageUnit[5] == 1 || GlobalParam.damageUnit[5] == 2){
 				// This runs every frame while damageUnit stays 1 or 2, so several Damage calls
-				// queue up; Damage clears the flag once shakeTime passes 0.2.
+				// queue up; Damage clears the flag and the calls still queued once shakeTime
+				// passes 0.2.
 				Invoke("Damage",0.18f);
 			}
 			// A state icon is hidden only after ShowStateIcon set its flag and the remaining turn
@@ -230,6 +231,7 @@ public class ObjectSprite : MonoBehaviour {
 			angel = -1.0f;
 			this.gameObject.transform.position = DefoltPos;
 			shakeTime = 0.0f;
+			CancelInvoke("Damage");
 		}
 	}
 

@@ -49,6 +49,9 @@ public class ReportTorejarLog : MonoBehaviour {
 		chalengeMember	= GlobalParam.liveMember;		//パーティ人数分回ってきたら罠発動
 
 		torejarID	= TorejarChoice(false);
+		// Trap IDs 0 to 7; Random.Range with ints excludes the upper bound. Drawn with the chest,
+		// so the disarm attempts are rated against the trap that fires when they all fail.
+		trapID		= Random.Range ( 0 , 8);
 		battleControoler.ShowTrejarBox(torejarRareID,false);
 		battleControoler.MustMove(12,0.85f);
 		if(GlobalParam.langage == 0) {
@@ -97,7 +100,7 @@ public class ReportTorejarLog : MonoBehaviour {
 	string DetealLogTextGenerate() {
 		string 	reportLogText	= string.Empty;
 		
-		// The trap path runs over several calls: the first picks the trap and announces it, later
+		// The trap path runs over several calls: the first announces the chest's trap, later
 		// calls play it until trapPlayNum reaches zero.
 		if(trapFlg) {
 			if(trapStartFlg) {
@@ -111,8 +114,6 @@ public class ReportTorejarLog : MonoBehaviour {
 					trapStartFlg	= false;
 				}
 			} else {
-				// Trap IDs 0 to 7; Random.Range with ints excludes the upper bound.
-				trapID				= Random.Range ( 0 , 8);
 				// Column 6 of the trap table gives how many trap steps TrapStart plays before the
 				// trap ends.
 				setting.reportTrapLog.trapPlayNum		= TrapData.TrapDatas[trapID,6];
@@ -150,9 +151,9 @@ public class ReportTorejarLog : MonoBehaviour {
 	string GetItem(int _torejarID) {
 		string returnText	= ItemGetText(_torejarID);
 		
-		// Written before the count is incremented; when the list is full the count is held at the
-		// last slot, so later items overwrite that slot.
-		GlobalParam.getItemID[GlobalParam.getItemCount] = _torejarID;
+		// Written before the count is incremented; once the list is full the count is held at the
+		// last slot, and later items are not written over it.
+		if(!GlobalParam.itemOverFlg) GlobalParam.getItemID[GlobalParam.getItemCount] = _torejarID;
 		
 		// Column 4 of the item table is the rarity 0 to 4, which also indexes textColorStr.
 		if(ItemData.ItemDatas[_torejarID,4] == 0) {
@@ -273,7 +274,7 @@ public class ReportTorejarLog : MonoBehaviour {
 				// Local torejarID shadows the field inside this case; the chest's own item was
 				// already added by GetItem above.
 				int torejarID	= TorejarChoice(true);
-				GlobalParam.getItemID[GlobalParam.getItemCount] = torejarID;
+				if(!GlobalParam.itemOverFlg) GlobalParam.getItemID[GlobalParam.getItemCount] = torejarID;
 				if(ItemData.ItemDatas[torejarID,4] == 0) {
 					GlobalParam.getcommonItemNum += 1;
 				}
@@ -302,9 +303,7 @@ public class ReportTorejarLog : MonoBehaviour {
 						reportLogText	+= "\n[ff0000]しかしこれ以上アイテムを持てなかった！[-]";
 					}
 				} else {
-					// The English text names the skill literally, unlike the Japanese text, which
-					// reads it from the skill table.
-					reportLogText		+= "Thanks to the power of [ffa500]the Fortune Hand[-] you have now discovered the ";
+					reportLogText		+= "Thanks to the power of [ffa500]the " + SkillData.SkillNameEn[GlobalParam.BattleData[useUnit,5]] + "[-] you have now discovered the ";
 					reportLogText		+= textColorStr[ItemData.ItemDatas[torejarID,4]] + ItemData.ItemNameEn[torejarID] + "[-]!";
 					if(GlobalParam.itemOverFlg) {
 						reportLogText	+= "\n[ff0000]It was not able to have any more items.！[-]";
@@ -313,7 +312,7 @@ public class ReportTorejarLog : MonoBehaviour {
 				break;
 			case 28:	////私の分け前
 				int torejarID2	= TorejarChoice(true);
-				GlobalParam.getItemID[GlobalParam.getItemCount] = torejarID2;
+				if(!GlobalParam.itemOverFlg) GlobalParam.getItemID[GlobalParam.getItemCount] = torejarID2;
 				if(ItemData.ItemDatas[torejarID2,4] == 0) {
 					GlobalParam.getcommonItemNum += 1;
 				}

@@ -64,13 +64,14 @@ public class ResultMemberPlate : MonoBehaviour
 
         expBar.value = (float)nowExp / (float)nextExp;
 
-        // Checked only once per frame, so a single frame can level up just once. The needed
-        // experience stays at the old level times 10, because nextExp is never recalculated.
+        // Checked only once per frame, so a single frame can level up just once. LevelUp sets the
+        // needed experience for the new level.
         if (nowExp >= nextExp)
         {
             nowExp -= nextExp;
             LevelUp();
         }
+        needExp.text = nowExp.ToString() + " / " + nextExp.ToString();
     }
 
     //レベルアップ
@@ -80,6 +81,7 @@ public class ResultMemberPlate : MonoBehaviour
         tmpVal++;
         PlayerPrefs.SetInt("Unit" + unitID, tmpVal);
         level.text = tmpVal.ToString();
+        nextExp = tmpVal * 10;
     }
 
     public void InstancePlate(int _unitID,int _addExp)

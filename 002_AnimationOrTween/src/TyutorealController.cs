@@ -779,6 +779,7 @@ public class TyutorealController : MonoBehaviour
         eventEndTextNum = tmpText.Length;
         showHelpFlg = true;
         stanbyFlg = false;
+        stanbyAddTime = 0;
     }
 
     void ShowWelcomText()

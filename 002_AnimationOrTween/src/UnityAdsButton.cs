@@ -22,7 +22,7 @@ public class UnityAdsButton : MonoBehaviour
     {
         aDController.setting.adMovieButton.SetActive(false);
 
-        CheckAdButton();
+        StartCoroutine("CheckAdButtonCrutin");
     }
 
     IEnumerator CheckAdButtonCrutin()
