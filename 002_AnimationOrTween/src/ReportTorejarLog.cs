@@ -151,9 +151,9 @@ public class ReportTorejarLog : MonoBehaviour {
 	string GetItem(int _torejarID) {
 		string returnText	= ItemGetText(_torejarID);
 		
-		// Written before the count is incremented; once the list is full the count is held at the
-		// last slot, and later items are not written over it.
-		if(!GlobalParam.itemOverFlg) GlobalParam.getItemID[GlobalParam.getItemCount] = _torejarID;
+		// Written before the count is incremented; when the list is full the count is held at the
+		// last slot, so later items overwrite that slot.
+		GlobalParam.getItemID[GlobalParam.getItemCount] = _torejarID;
 		
 		// Column 4 of the item table is the rarity 0 to 4, which also indexes textColorStr.
 		if(ItemData.ItemDatas[_torejarID,4] == 0) {
@@ -274,7 +274,7 @@ public class ReportTorejarLog : MonoBehaviour {
 				// Local torejarID shadows the field inside this case; the chest's own item was
 				// already added by GetItem above.
 				int torejarID	= TorejarChoice(true);
-				if(!GlobalParam.itemOverFlg) GlobalParam.getItemID[GlobalParam.getItemCount] = torejarID;
+				GlobalParam.getItemID[GlobalParam.getItemCount] = torejarID;
 				if(ItemData.ItemDatas[torejarID,4] == 0) {
 					GlobalParam.getcommonItemNum += 1;
 				}
@@ -312,7 +312,7 @@ public class ReportTorejarLog : MonoBehaviour {
 				break;
 			case 28:	////私の分け前
 				int torejarID2	= TorejarChoice(true);
-				if(!GlobalParam.itemOverFlg) GlobalParam.getItemID[GlobalParam.getItemCount] = torejarID2;
+				GlobalParam.getItemID[GlobalParam.getItemCount] = torejarID2;
 				if(ItemData.ItemDatas[torejarID2,4] == 0) {
 					GlobalParam.getcommonItemNum += 1;
 				}
