@@ -186,7 +186,7 @@ public class EventTalkLog : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same scan as BuildTextText, applied to the boss-end tables. When the block ends it clears
+	/// Same scan as BuildTalkText, applied to the boss-end tables. When the block ends it clears
 	/// the boss flags, kills the enemy, records the kill under the special dungeon ID and grants
 	/// any event item.
 	/// </summary>

@@ -184,8 +184,8 @@ public class ItemColectionWindowControoler : MonoBehaviour {
 	// アイテム一覧ウィンドウ表示
 	public void CallShopItemWindow( int tabNum ){
 		// Shows owned count over the total number of items.
-		int itemData = PlayerPrefs.GetInt("GetItemNum");
-		haveItemNumLavel.text = itemData.ToString() + " / " + ItemData.ItemDatas.GetLength(0).ToString();
+		int getItemNum = PlayerPrefs.GetInt("GetItemNum");
+		haveItemNumLavel.text = getItemNum.ToString() + " / " + ItemData.ItemDatas.GetLength(0).ToString();
 		// -1 reopens the current tab.
 		if( tabNum != -1 ){
 			tabType = tabNum;

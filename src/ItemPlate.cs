@@ -395,10 +395,10 @@ public class ItemPlate : MonoBehaviour {
 				if (ItemData.ItemDatas[itemID,0] == 6 ) {
 					int area = 0;
 					int c = 1;
-					int item = PlayerPrefs.GetInt("ClearDansion");
+					int clearDansion = PlayerPrefs.GetInt("ClearDansion");
 					for(int i = 0; i < MissionData.AreaDatas.GetLength(0); i++) {
 						area += MissionData.AreaDatas[i, 0];
-						if (item + 1 <= area) {
+						if (clearDansion + 1 <= area) {
 							break;
 						}
 						c++;

@@ -66,12 +66,12 @@ public class ReportOtherLog : MonoBehaviour {
 		int choiseInt		= 0;
 		// Weighted pick: e.g. weights 50,30,20 and roll 60 give cumulative 50 then 80 > 60, so ID
 		// 1. If every weight is zero, Random.Range returns 0 and event 0 is chosen.
-		int	totalPar		= Random.Range(0 , maxEncountPar);
+		int	randPar		= Random.Range(0 , maxEncountPar);
 		
 		for(int eventListLoop = 0 ; eventListLoop < enemyDataList.Count ; eventListLoop ++) {
 			choiseInt += enemyDataList[eventListLoop].par;
 			
-			if(choiseInt > totalPar) {
+			if(choiseInt > randPar) {
 				choiseEncountID	= enemyDataList[eventListLoop].ID;
 				break;
 			}

@@ -272,17 +272,17 @@ public class SPDansionReport : MonoBehaviour {
 			floorsout--;
 		}
 		int enemyID;
-		int hp;
+		int grade;
 		int par;
 		// The table always holds eight entries: three from IDs 0-14, two from 15-26, two from
 		// 27-37 and one from 38-45. Duplicates are allowed and simply add their weights.
 		for(int i = 0;i < 3;i++){
 			enemyID = Random.Range(0,15);
-			hp = MonsterData.MonstarDBData[enemyID,6];
-			// The hp terms are multiplied as int before the float division, so large column-6
+			grade = MonsterData.MonstarDBData[enemyID,6];
+			// The grade terms are multiplied as int before the float division, so large column-6
 			// values can overflow and wrap before /100f. When floorsout is 0 the first product is
 			// zero and the weight is just column 7.
-			par = (int)((hp * hp * hp * floorsout * MonsterData.MonstarDBData[enemyID,7] * (hp * hp / (3 - floorsout) + MonsterData.MonstarDBData[enemyID,7]) / 100f) + MonsterData.MonstarDBData[enemyID,7]);
+			par = (int)((grade * grade * grade * floorsout * MonsterData.MonstarDBData[enemyID,7] * (grade * grade / (3 - floorsout) + MonsterData.MonstarDBData[enemyID,7]) / 100f) + MonsterData.MonstarDBData[enemyID,7]);
 			enemyDataList.Add(new EnemyDataList(enemyID,par));
 			maxEncountPar += par;
 		}
@@ -290,22 +290,22 @@ public class SPDansionReport : MonoBehaviour {
 		// the next group's start.
 		for(int i = 0;i < 2;i++){
 			enemyID = Random.Range(15,27);
-			hp = MonsterData.MonstarDBData[enemyID,6];
-			par = (int)((hp * hp * hp * floorsout * MonsterData.MonstarDBData[enemyID,7] * (hp * hp / (3 - floorsout) + MonsterData.MonstarDBData[enemyID,7]) / 100f) + MonsterData.MonstarDBData[enemyID,7]);
+			grade = MonsterData.MonstarDBData[enemyID,6];
+			par = (int)((grade * grade * grade * floorsout * MonsterData.MonstarDBData[enemyID,7] * (grade * grade / (3 - floorsout) + MonsterData.MonstarDBData[enemyID,7]) / 100f) + MonsterData.MonstarDBData[enemyID,7]);
 			enemyDataList.Add(new EnemyDataList(enemyID,par));
 			maxEncountPar += par;
 		}
 		for(int i = 0;i < 2;i++){
 			enemyID = Random.Range(27,38);
-			hp = MonsterData.MonstarDBData[enemyID,6];
-			par = (int)((hp * hp * hp * floorsout * MonsterData.MonstarDBData[enemyID,7] * (hp * hp / (3 - floorsout) + MonsterData.MonstarDBData[enemyID,7]) / 100f) + MonsterData.MonstarDBData[enemyID,7]);
+			grade = MonsterData.MonstarDBData[enemyID,6];
+			par = (int)((grade * grade * grade * floorsout * MonsterData.MonstarDBData[enemyID,7] * (grade * grade / (3 - floorsout) + MonsterData.MonstarDBData[enemyID,7]) / 100f) + MonsterData.MonstarDBData[enemyID,7]);
 			enemyDataList.Add(new EnemyDataList(enemyID,par));
 			maxEncountPar += par;
 		}
 		// A single draw, so the list always ends with exactly one entry from IDs 38-45.
 		enemyID = Random.Range(38,46);
-		hp = MonsterData.MonstarDBData[enemyID,6];
-		par = (int)((hp * hp * hp * floorsout * MonsterData.MonstarDBData[enemyID,7] * (hp * hp / (3 - floorsout) + MonsterData.MonstarDBData[enemyID,7]) / 100f) + MonsterData.MonstarDBData[enemyID,7]);
+		grade = MonsterData.MonstarDBData[enemyID,6];
+		par = (int)((grade * grade * grade * floorsout * MonsterData.MonstarDBData[enemyID,7] * (grade * grade / (3 - floorsout) + MonsterData.MonstarDBData[enemyID,7]) / 100f) + MonsterData.MonstarDBData[enemyID,7]);
 		enemyDataList.Add(new EnemyDataList(enemyID,par));
 		maxEncountPar += par;
 	}
@@ -342,8 +342,8 @@ public class SPDansionReport : MonoBehaviour {
 		GlobalParam.BattleData[5,10] = 6;
 
 		// Range(0,2) yields 0 or 1 with equal odds, choosing column 11 or column 1 for slot 5.
-		int itemNo = Random.Range(0,2);
-		if(itemNo == 0){
+		int skillNo = Random.Range(0,2);
+		if(skillNo == 0){
 			GlobalParam.BattleData[5,5] = MonsterData.MonstarDBData[enemyID,11];
 		}else{
 			GlobalParam.BattleData[5,5] = MonsterData.MonstarDBData[enemyID,1];
@@ -353,10 +353,10 @@ public class SPDansionReport : MonoBehaviour {
 		// again. Attack gains 15% times attackNum, so its bonus also depends on the attack-count
 		// table.
 		if(bossFlg){
-			GlobalParam.BattleData[5, 1] = (int)((float)GlobalParam.BattleData[5, 1] + ((float)GlobalParam.BattleData[5, 1] * 15f / 100f * attackNum));
-			GlobalParam.BattleData[5, 2] = (int)((float)GlobalParam.BattleData[5, 2] + ((float)GlobalParam.BattleData[5, 2] * 15f / 100f));
-			GlobalParam.BattleData[5, 3] = (int)((float)GlobalParam.BattleData[5, 3] + ((float)GlobalParam.BattleData[5, 3] * 30f / 100f));
-			GlobalParam.BattleData[5, 4] = (int)((float)GlobalParam.BattleData[5, 4] + ((float)GlobalParam.BattleData[5, 4] * 5f / 100f));
+			GlobalParam.BattleData[5, 1] = (int)(GlobalParam.BattleData[5, 1] + (GlobalParam.BattleData[5, 1] * 15f / 100f * attackNum));
+			GlobalParam.BattleData[5, 2] = (int)(GlobalParam.BattleData[5, 2] + (GlobalParam.BattleData[5, 2] * 15f / 100f));
+			GlobalParam.BattleData[5, 3] = (int)(GlobalParam.BattleData[5, 3] + (GlobalParam.BattleData[5, 3] * 30f / 100f));
+			GlobalParam.BattleData[5, 4] = (int)(GlobalParam.BattleData[5, 4] + (GlobalParam.BattleData[5, 4] * 5f / 100f));
 		}
 		// Read after the boss bonus, so it matches the final column 3 value.
 		monstarMaxHP = GlobalParam.BattleData[5,3];

@@ -55,10 +55,10 @@ public class SkillMaster : MonoBehaviour {
 		
 		mySkillID = GlobalParam.BattleData[attakerIndex, 5];
 		
-		int seatNo = SkillData.SkillDatas[mySkillID, 5];
+		int effectNum = SkillData.SkillDatas[mySkillID, 5];
 
 
-		int pvp = SkillData.SkillDatas [mySkillID, 8];
+		int successRate = SkillData.SkillDatas [mySkillID, 8];
 
 		if (SkillData.SkillDatas[mySkillID,4] > rollRand)
 		{
@@ -81,7 +81,7 @@ public class SkillMaster : MonoBehaviour {
 						
 						GlobalParam.BattleData[targetIndex, 3] -= retArray[1];
 
-						dansionVewer.ShowDamageEffect(targetIndex , seatNo ,retArray[1]);
+						dansionVewer.ShowDamageEffect(targetIndex , effectNum ,retArray[1]);
 
 						GlobalParam.damageUnit[targetIndex] = 1;
 
@@ -110,7 +110,7 @@ public class SkillMaster : MonoBehaviour {
 									retArray[1] = 1;
 								}
 								
-								dansionVewer.ShowDamageEffect(i , seatNo ,retArray[1]);
+								dansionVewer.ShowDamageEffect(i , effectNum ,retArray[1]);
 								
 								GlobalParam.BattleData[i, 3] -= retArray[1];
 
@@ -134,7 +134,7 @@ public class SkillMaster : MonoBehaviour {
 
 						int rand = Random.Range(0, 10000);
 						
-						if(pvp > rand)
+						if(successRate > rand)
 						{
 							GlobalParam.damageUnit[targetIndex] =1;
 							GlobalParam.BattleData[targetIndex, 3] = 0;
@@ -201,7 +201,7 @@ public class SkillMaster : MonoBehaviour {
 					}
 					else
 					{
-						int maxHP = 10000;
+						int minHP = 10000;
 						
 						int targetForMaxHP = -1;
 						
@@ -211,9 +211,9 @@ public class SkillMaster : MonoBehaviour {
 						{
 							for(int cnt = 0; cnt < GlobalParam.BattleData.GetLength(0) - 1; cnt ++)
 							{
-								if(GlobalParam.BattleData[cnt, 6] == 0 && maxHP > GlobalParam.BattleData[cnt, 3] && GlobalParam.BattleData[cnt, 3] < (int)(GlobalParam.maxHP[cnt] * 0.65f))
+								if(GlobalParam.BattleData[cnt, 6] == 0 && minHP > GlobalParam.BattleData[cnt, 3] && GlobalParam.BattleData[cnt, 3] < (int)(GlobalParam.maxHP[cnt] * 0.65f))
 								{
-									maxHP = GlobalParam.BattleData[cnt, 3];
+									minHP = GlobalParam.BattleData[cnt, 3];
 									
 									healTarget = cnt;
 
@@ -368,7 +368,7 @@ public class SkillMaster : MonoBehaviour {
 
 						int rand = Random.Range(0, 10000);
 
-						if(pvp > rand)
+						if(successRate > rand)
 						{
 							int tempDamage = (int)(setting.reportBattleLog.DamageSet(attakerIndex , targetIndex)* 0.8f);
 							
@@ -417,7 +417,7 @@ public class SkillMaster : MonoBehaviour {
 
 								int rand = Random.Range(0, 10000);
 								
-								if(pvp > rand)
+								if(successRate > rand)
 								{
 
 									GlobalParam.downState[cnt, 0] += retArray[1];
@@ -459,7 +459,7 @@ public class SkillMaster : MonoBehaviour {
 
 						retArray[2] = targetIndex;
 
-						if(pvp > rand)
+						if(successRate > rand)
 						{
 
 							int tempDamage = setting.reportBattleLog.DamageSet(attakerIndex , targetIndex);
@@ -500,7 +500,7 @@ public class SkillMaster : MonoBehaviour {
 							{
 								int rand = Random.Range(0, 10000);
 								
-								if(pvp > rand)
+								if(successRate > rand)
 								{
 									GlobalParam.otherState[cnt, 0] = 1;
 
@@ -570,7 +570,7 @@ public class SkillMaster : MonoBehaviour {
 
 						int rand = Random.Range(0, 10000);
 
-						if(pvp > rand)
+						if(successRate > rand)
 						{
 							int tempDamage = (int)(setting.reportBattleLog.DamageSet(attakerIndex , targetIndex) * 0.8f);
 							
@@ -617,7 +617,7 @@ public class SkillMaster : MonoBehaviour {
 							{
 								int rand = Random.Range(0, 10000);
 
-								if(pvp > rand)
+								if(successRate > rand)
 								{
 									GlobalParam.defDownState[cnt, 0] += retArray[1];
 
@@ -647,7 +647,7 @@ public class SkillMaster : MonoBehaviour {
 
 						int rand = Random.Range(0, 10000);
 						
-						if(pvp > rand)
+						if(successRate > rand)
 						{
 							GlobalParam.damageUnit[targetIndex] = 1;
 							GlobalParam.downState[targetIndex, 0] += retArray[1];
@@ -686,7 +686,7 @@ public class SkillMaster : MonoBehaviour {
 							{
 								int rand = Random.Range(0, 10000);
 								
-								if(pvp > rand)
+								if(successRate > rand)
 								{
 									setting.reportBattleLog.GetSkillEffect(mySkillID, cnt);
 									
@@ -716,7 +716,7 @@ public class SkillMaster : MonoBehaviour {
 
 						retArray[2] = targetIndex;
 
-						if(pvp > rand)
+						if(successRate > rand)
 						{
 							
 							int tempDamage = setting.reportBattleLog.DamageSet(attakerIndex , targetIndex);
@@ -759,7 +759,7 @@ public class SkillMaster : MonoBehaviour {
 							{
 								int rand = Random.Range(0, 10000);
 								
-								if(pvp > rand)
+								if(successRate > rand)
 								{
 									GlobalParam.otherState[cnt, 0] = 2;
 									
@@ -786,7 +786,7 @@ public class SkillMaster : MonoBehaviour {
 
 						retArray[2] = targetIndex;
 						
-						if(pvp > rand)
+						if(successRate > rand)
 						{
 							
 							int tempDamage = setting.reportBattleLog.DamageSet(attakerIndex , targetIndex);
@@ -829,7 +829,7 @@ public class SkillMaster : MonoBehaviour {
 							{
 								int rand = Random.Range(0, 10000);
 								
-								if(pvp > rand)
+								if(successRate > rand)
 								{
 									GlobalParam.otherState[cnt, 0] = 3;
 									
@@ -856,7 +856,7 @@ public class SkillMaster : MonoBehaviour {
 
 						retArray[2] = targetIndex;
 						
-						if(pvp > rand)
+						if(successRate > rand)
 						{
 							
 							int tempDamage = setting.reportBattleLog.DamageSet(attakerIndex , targetIndex);
@@ -899,7 +899,7 @@ public class SkillMaster : MonoBehaviour {
 							{
 								int rand = Random.Range(0, 10000);
 								
-								if(pvp > rand)
+								if(successRate > rand)
 								{
 									GlobalParam.otherState[cnt, 0] = 4;
 									
@@ -1008,7 +1008,7 @@ public class SkillMaster : MonoBehaviour {
 					
 					GlobalParam.defUpState[attakerIndex, 0] += retArray[1];
 
-					dansionVewer.ShowEffect(attakerIndex, seatNo, 13, 23);
+					dansionVewer.ShowEffect(attakerIndex, effectNum, 13, 23);
 
 					int healTank23 = 0;
 					if(attakerIndex == 5)
@@ -1087,25 +1087,25 @@ public class SkillMaster : MonoBehaviour {
 
 				setting.reportBattleLog.SkillTextBuild(attakerIndex, retArray[2], mySkillID, retArray[1]);	
 
-				int dropRate = -1;
-				if(pvp > rand24)
+				int dropItemID = -1;
+				if(successRate > rand24)
 				{
 					if(GlobalParam.spEnemyFlg)
 					{
 						int randSpEnemy = Random.Range(0, 100);
 						if(randSpEnemy > 90)
 						{
-							dropRate = setting.reportBattleLog.CheckDropItem();
+							dropItemID = setting.reportBattleLog.CheckDropItem();
 						}
 					}
 					else
 					{
-						dropRate = setting.reportBattleLog.CheckDropItem();
+						dropItemID = setting.reportBattleLog.CheckDropItem();
 					}
 
 				}
 
-				setting.reportBattleLog.GetItemInBattleText(dropRate);
+				setting.reportBattleLog.GetItemInBattleText(dropItemID);
 				
 				break;
 
@@ -1120,7 +1120,7 @@ public class SkillMaster : MonoBehaviour {
 
 				int rand25 = Random.Range(0, 10000);
 				
-				if(pvp > rand25)
+				if(successRate > rand25)
 				{
 
 					GlobalParam.defDownState[targetIndex, 0] += retArray[1];

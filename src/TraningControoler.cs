@@ -437,9 +437,9 @@ public class TraningControoler : MonoBehaviour
                 }
                 else
                 {
-                    int nowMedalNum = PlayerPrefs.GetInt("ClassChangeNum");
+                    int classChangeNum = PlayerPrefs.GetInt("ClassChangeNum");
 
-                    needClassChangeMedal = 25 + nowMedalNum * 5;
+                    needClassChangeMedal = 25 + classChangeNum * 5;
 
                     if (needClassChangeMedal >= 80)
                     {

@@ -24,17 +24,17 @@ public class UIViewport : MonoBehaviour
 		{
 			if (topLeft.gameObject.activeInHierarchy)
 			{
-				Vector3 pos = sourceCamera.WorldToScreenPoint(topLeft.position);
-				Vector3 min = sourceCamera.WorldToScreenPoint(bottomRight.position);
+				Vector3 tl = sourceCamera.WorldToScreenPoint(topLeft.position);
+				Vector3 br = sourceCamera.WorldToScreenPoint(bottomRight.position);
 				// Viewport rects are 0–1 fractions with y rising upward, so the bottom-right
 				// marker sets the lower edge. Markers at (100,500) and (300,200) on a 1000x1000
 				// screen give (0.1, 0.2, 0.2, 0.3).
-				Rect rect = new Rect(pos.x / Screen.width, min.y / Screen.height,
-					(min.x - pos.x) / Screen.width, (pos.y - min.y) / Screen.height);
-				float height = fullSize * rect.height;
+				Rect rect = new Rect(tl.x / Screen.width, br.y / Screen.height,
+					(br.x - tl.x) / Screen.width, (tl.y - br.y) / Screen.height);
+				float size = fullSize * rect.height;
 
 				if (rect != mCam.rect) mCam.rect = rect;
-				if (mCam.orthographicSize != height) mCam.orthographicSize = height;
+				if (mCam.orthographicSize != size) mCam.orthographicSize = size;
 				mCam.enabled = true;
 			}
 			else
