@@ -1112,7 +1112,7 @@ public class BattleControoler : MonoBehaviour {
 		//特別ダンジョン用の処理
 		if(GlobalParam.DansionSpecialFlg)
 		{
-			if(GlobalParam.SpecialDansionID == 32)
+			if(GlobalParam.SpecialDansionID == maxSPDansionMissionID)
 			{
 				//聖光を得ていない場合
 				if(PlayerPrefs.GetInt("CheckSPEventID") < 2)

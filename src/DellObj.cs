@@ -13,9 +13,9 @@ public class DellObj : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Removes this object once the camera is more than 30 units past it on z.
-        if (this.camera.transform.position.z > base.gameObject.transform.position.z + 30.0f)
+        if (this.camera.transform.position.z > gameObject.transform.position.z + 30.0f)
         {
-            Object.Destroy(base.gameObject);
+            Object.Destroy(gameObject);
         }
     }
 }

@@ -208,12 +208,12 @@ public class EventController : MonoBehaviour {
 					// queued again on later frames.
 					if (GlobalParam.storyMissonID == 14)
 					{
-						base.Invoke("EventEnd", 1.0f);
+						Invoke("EventEnd", 1.0f);
 						eventEndFlg = true;
 					}
 					else
 					{
-						base.Invoke("EventEnd", 1.0f);
+						Invoke("EventEnd", 1.0f);
 						eventEndFlg = true;
 					}
 				}
@@ -371,14 +371,14 @@ public class EventController : MonoBehaviour {
 							break;
 						case 1://スプライト非表示　右
 							chara[0].gameObject.GetComponent<TweenAlpha>().PlayReverse();
-							base.Invoke("HideSprite0", 0.5f);
+							Invoke("HideSprite0", 0.5f);
 							break;
 						case 2://スプライト表示 左
 							ShowSprite(j, 1);
 							break;
 						case 3://スプライト非表示　左
 							chara[1].gameObject.GetComponent<TweenAlpha>().PlayReverse();
-							base.Invoke("HideSprite1", 0.5f);
+							Invoke("HideSprite1", 0.5f);
 							break;
 
 						case 4://テキストスピードの変更
@@ -424,7 +424,7 @@ public class EventController : MonoBehaviour {
 							effectFlg = true;
 							soundControoler.bgmType = 4;
 							soundControoler.bgmChangeFlg = true;
-							base.Invoke("HolyLightOn", 4.5f);
+							Invoke("HolyLightOn", 4.5f);
 							break;
 						case 13://ゲートがしまる
 							// Makes the gate close at 5% of its normal speed.
@@ -473,14 +473,14 @@ public class EventController : MonoBehaviour {
 							break;
 						case 1://スプライト非表示　右
 							chara[0].gameObject.GetComponent<TweenAlpha>().PlayReverse();
-							base.Invoke("HideSprite0", 0.5f);
+							Invoke("HideSprite0", 0.5f);
 							break;
 						case 2://スプライト表示 左
 							ShowSprite(j, 1);
 							break;
 						case 3://スプライト非表示　左
 							chara[1].gameObject.GetComponent<TweenAlpha>().PlayReverse();
-							base.Invoke("HideSprite1", 0.5f);
+							Invoke("HideSprite1", 0.5f);
 							break;
 
 						case 4://テキストスピードの変更
@@ -618,7 +618,7 @@ public class EventController : MonoBehaviour {
 		blackFade.GetComponent<TweenAlpha>().Play();
 
 		// Waits 0.5 seconds so the fade to black can run before Main loads.
-		base.Invoke("SeanChangeMain", 0.5f);
+		Invoke("SeanChangeMain", 0.5f);
 		
 	}
 
