@@ -102,16 +102,14 @@ public static class Build
 		return list;
 	}
 
-	// The art the game asks for by name, as blank sprites of one size.
+	// An empty atlas; the callers list the blank sprites the game asks for by name.
 	public static UIAtlas Atlas(string name)
 	{
-		UIAtlas atlas = Obj<UIAtlas>(name);
-		return atlas;
+		return Obj<UIAtlas>(name);
 	}
 
 	public static SoundController Sound(GameObject parent)
 	{
-		SoundController sc = Obj<SoundController>("SoundController", parent);
-		return sc;
+		return Obj<SoundController>("SoundController", parent);
 	}
 }

@@ -76,8 +76,7 @@ public sealed class DansionParts
 
 	public static PlayerPlate Plate(string name, GameObject parent, Vector3 position, BattleControoler bc)
 	{
-		UISprite sprite = Sprite(name, parent, false);
-		GameObject go = sprite.gameObject;
+		GameObject go = Sprite(name, parent, false).gameObject;
 		go.transform.localPosition = position;
 		WithBack(Move(go, position, position, 0.25f));
 		PlayerPlate plate = Add<PlayerPlate>(go);

@@ -10,7 +10,7 @@ public class AdsTests
 		Play.Home();
 		PlayerPrefs.SetInt("ClearDansion", cleared);
 		if (rewardMinutesAgo >= 0) PlayerPrefs.SetString("AdButtonTime", DateTime.Now.AddMinutes(-rewardMinutesAgo).ToString());
-		Play.Fresh_Keep();
+		Play.Restart();
 	}
 
 	[Fact]
@@ -68,17 +68,17 @@ public class AdsTests
 		Play.Home();
 		Assert.Equal(1, PlayerPrefs.GetInt("ADCount"));
 		int shown = GoogleMobileAd.InterstitialCount;
-		for (int i = 2; i <= 8; i++) Play.Fresh_Keep();
+		for (int i = 2; i <= 8; i++) Play.Restart();
 		Assert.Equal(8, PlayerPrefs.GetInt("ADCount"));
 		Assert.Equal(shown, GoogleMobileAd.InterstitialCount);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.Equal(shown + 1, GoogleMobileAd.InterstitialCount);
 		Assert.Equal(1, PlayerPrefs.GetInt("ADCount"));
 
 		// Past eight dungeons, an arrival that goes on to a story before the guide has shown is not counted.
 		PlayerPrefs.SetInt("ClearDansion", 8);
 		PlayerPrefs.SetInt("NextEventID", 1);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.Equal("Event", Play.Scene);
 		Assert.Equal(1, PlayerPrefs.GetInt("ADCount"));
 		Play.NoErrors();
@@ -125,7 +125,7 @@ public class AdsTests
 		Play.Tap("ShowAdMoviewButton");
 		Play.Wait(0.1f);
 		Play.Tap("CloseWindow");
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.False(Play.Shows("ShowAdWatchWindow"));
 
 		// Thirteen minutes on, the last boost has run out and the button offers a new one, counted from now.
@@ -133,7 +133,7 @@ public class AdsTests
 		PlayerPrefs.SetString("GoldBustTime", last.Ticks.ToString());
 		PlayerPrefs.SetInt("GoldBust", 0);
 		PlayerPrefs.SetString("AdButtonTime", last.ToString());
-		Play.Fresh_Keep();
+		Play.Restart();
 		long before = DateTime.Now.Ticks;
 		Play.Tap("ShowAdWatchWindow");
 		Play.Tap("ShowAdMoviewButton");

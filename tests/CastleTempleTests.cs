@@ -12,7 +12,7 @@ public class CastleTempleTests
 		Social.ReportedScores.Clear();
 		foreach (int n in new[] { 2, 7, 8 }) PlayerPrefs.SetInt("TrainingTyutorealFlg" + n, 1);
 		foreach (var k in keys) PlayerPrefs.SetInt(k.key, k.value);
-		Play.Fresh_Keep();
+		Play.Restart();
 	}
 
 	static string Text { get { return Scenes.castle.text.text; } }
@@ -196,7 +196,7 @@ public class CastleTempleTests
 		Assert.False(Play.Shows("MedalResetButton"));
 		Assert.Equal("40", Scenes.gold.bloodPointLabel.text);
 
-		Play.Fresh_Keep();
+		Play.Restart();
 		Castle();
 		Assert.True(Play.Shows("MoreBloodButton"));
 		Assert.False(Play.Shows("MedalResetButton"));
@@ -223,7 +223,7 @@ public class CastleTempleTests
 		Play.Home(SystemLanguage.Japanese);
 		PlayerPrefs.SetInt("TrainingTyutorealFlg2", 1);
 		PlayerPrefs.SetInt("TotalMedal", 7);
-		Play.Fresh_Keep(SystemLanguage.Japanese);
+		Play.Restart(SystemLanguage.Japanese);
 		Assert.False(PlayerPrefs.HasKey("Sinin"));
 		Castle();
 		Play.Tap("OpenRankingWindow");

@@ -60,7 +60,7 @@ public class DansionSelectTests
 		Assert.False(PlayerPrefs.HasKey("StartParty"));
 
 		PlayerPrefs.SetString("MissionMember", "-1,-1,-1,-1,-1");
-		Play.Fresh_Keep();
+		Play.Restart();
 		Open();
 		Pick("Entrance");
 		Play.Tap("YesButton");
@@ -107,7 +107,7 @@ public class DansionSelectTests
 		PlayerPrefs.SetString("MissionMember", "2,-1,-1,-1,-1");
 		PlayerPrefs.SetInt("TeamPositon1", -1);
 		PlayerPrefs.SetInt("UnitPos1", 0);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.Equal("Main", Play.Scene);
 		Assert.Equal("0,1,2,-1,-1", PlayerPrefs.GetString("MissionMember"));
 		Assert.Equal(1, PlayerPrefs.GetInt("TeamPositon1"));
@@ -229,7 +229,7 @@ public class DansionSelectTests
 		Assert.Equal(0, GlobalParam.MissionID);
 
 		PlayerPrefs.SetInt("BloodHaveMaxNum", 3);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Open();
 		Play.Tap("DansionChange");
 		Pick("Blood Portal");

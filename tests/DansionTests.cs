@@ -17,12 +17,12 @@ public class DansionTests
 	// start as in a new session.
 	static void Depart(int mission, int seed, int level = 1, int[] tutorials = null, Action save = null, SystemLanguage language = SystemLanguage.English, bool keep = false)
 	{
-		if (keep) { UnityEngine.Random.InitState(seed); Play.Fresh_Keep(language); }
+		if (keep) { UnityEngine.Random.InitState(seed); Play.Restart(language); }
 		else Play.Home(language, seed);
 		foreach (int f in tutorials ?? new[] { 4, 5, 6 }) PlayerPrefs.SetInt("TrainingTyutorealFlg" + f, 1);
 		for (int u = 0; u < 3; u++) PlayerPrefs.SetInt("Unit" + u, level);
 		save?.Invoke();
-		Play.Fresh_Keep(language);
+		Play.Restart(language);
 		foreach (Type t in new[] { typeof(EventTalkLog), typeof(BattleControoler) })
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsInitOnly && !f.IsLiteral && !f.FieldType.IsArray) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);

@@ -16,7 +16,7 @@ public class PartyTests
 			for (int s = 0; s < 3; s++) PlayerPrefs.SetInt("UnitItem" + s + "_" + units[i, 0], -1);
 		}
 		for (int i = 0; i + 1 < stock.Length; i += 2) PlayerPrefs.SetInt("HaveItem" + stock[i], stock[i + 1]);
-		Play.Fresh_Keep();
+		Play.Restart();
 	}
 
 	static T[] Shown<T>() where T : Component
@@ -71,7 +71,7 @@ public class PartyTests
 		Assert.True(Play.Shows("TeamWindowOpen"));
 		Assert.Matches("^(Bolton|Leon|Juriy|Feeney|Amelia|Ayame): ?\n", Scenes.town.text.text);
 
-		Play.Fresh_Keep();
+		Play.Restart();
 		Tap("OpenBarWindow");
 		Tap("TeamWindowOpen");
 		Assert.Equal(new[] { "Bolton", "Leon", "Juriy", "Feeney" }, Names(TeamPlates));
@@ -182,7 +182,7 @@ public class PartyTests
 		PlayerPrefs.SetInt("Unit2", 5);
 		PlayerPrefs.SetInt("Unit12", 1);
 		for (int s = 0; s < 3; s++) PlayerPrefs.SetInt("UnitItem" + s + "_12", -1);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Tap("OpenBarWindow");
 		Tap("OpenUnitWindow");
 		Assert.Equal("Guardian", Plate(UnitList, "Leon").jobLabel.text);

@@ -17,7 +17,7 @@ static class Play
 		Engine.SavePath = null;
 		PlayerPrefs.DeleteAll();
 		Random.InitState(seed);
-		Fresh_Keep(language);
+		Restart(language);
 	}
 
 	// A save that has seen the opening and holds the first party.
@@ -27,11 +27,11 @@ static class Play
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("OpningEvenEndFlg", 1);
 		Random.InitState(seed);
-		Fresh_Keep(language);
+		Restart(language);
 	}
 
 	// Starts again on the save as it stands, as a new run of the program: the game's statics anew.
-	public static void Fresh_Keep(SystemLanguage language = SystemLanguage.English) { Start(null, language); }
+	public static void Restart(SystemLanguage language = SystemLanguage.English) { Start(null, language); }
 
 	public static void Start(string save, SystemLanguage language = SystemLanguage.English)
 	{

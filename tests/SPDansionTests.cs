@@ -27,7 +27,7 @@ public class SPDansionTests
 		}
 		save?.Invoke();
 		UnityEngine.Random.InitState(seed);
-		Play.Fresh_Keep();
+		Play.Restart();
 		foreach (Type t in new[] { typeof(EventTalkLog), typeof(BattleControoler), typeof(SPDansionReport) })
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsInitOnly && !f.IsLiteral && !f.FieldType.IsArray && !f.FieldType.IsGenericType) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);

@@ -10,7 +10,7 @@ public class ShopTests
 		Play.Home();
 		PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1);
 		foreach (var k in keys) PlayerPrefs.SetInt(k.key, k.value);
-		Play.Fresh_Keep();
+		Play.Restart();
 	}
 
 	static string Text { get { return Scenes.shop.text.text; } }

@@ -34,7 +34,7 @@ public class StoryHomeTests
 	{
 		Play.Home();
 		PlayerPrefs.SetInt("NextEventID", 1);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.Equal("Event", Play.Scene);
 		Play.Wait(1.2f);
 		int row = EventData.eventCntorrolData[1, 0];
@@ -63,7 +63,7 @@ public class StoryHomeTests
 	{
 		Play.Home();
 		PlayerPrefs.SetInt("NextEventID", 2);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Play.Wait(1.5f);
 		Play.Tap("SkipButton");
 		Play.Wait(1f);
@@ -110,7 +110,7 @@ public class StoryHomeTests
 		PlayerPrefs.SetInt("Unit12", 1);
 		PlayerPrefs.SetInt("HaveItem2090", 1);
 		PlayerPrefs.SetInt("CheckSPEventID", 3);
-		Play.Fresh_Keep(SystemLanguage.Japanese);
+		Play.Restart(SystemLanguage.Japanese);
 		Play.Wait(3f);
 		Assert.StartsWith("ベアトリクス：", Scenes.town.text.visibleText);
 		UISprite portrait = Scenes.town.home.charaSprite;
@@ -119,7 +119,7 @@ public class StoryHomeTests
 		Assert.Equal(slide.to.x + 400, slide.from.x, 3);
 		Assert.Equal(slide.to, portrait.transform.localPosition);
 
-		Play.Fresh_Keep(SystemLanguage.English);
+		Play.Restart(SystemLanguage.English);
 		Play.Wait(3f);
 		Assert.StartsWith("Beatrix:", Scenes.town.text.visibleText);
 		Play.NoErrors();
@@ -135,7 +135,7 @@ public class SpecialStoryTests
 		PlayerPrefs.SetInt("NormalGameEndFlg", 1);
 		PlayerPrefs.SetInt("CurrentEvent", 14);
 		PlayerPrefs.SetInt("NextEventID", -1);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.Equal("Event", Play.Scene);
 		Play.TapThrough();
 		Assert.Equal(1, PlayerPrefs.GetInt("CheckSPEventID"));
@@ -144,16 +144,16 @@ public class SpecialStoryTests
 		Assert.Equal("Main", Play.Scene);
 
 		PlayerPrefs.SetInt("ClearSPDansion", 32);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.Equal("SPEvent", Play.Scene);
 		Play.TapThrough();
 		Assert.Equal(2, PlayerPrefs.GetInt("CheckSPEventID"));
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.Equal("Main", Play.Scene);
 
 		PlayerPrefs.SetInt("DemonKingKillFlg62", 1);
 		int medals = PlayerPrefs.GetInt("StanbyBloodNum");
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.Equal("SPEvent", Play.Scene);
 		Play.TapThrough();
 		Assert.Equal("Main", Play.Scene);

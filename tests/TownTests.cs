@@ -83,7 +83,7 @@ public class TownTests
 		Assert.Equal(0, PlayerPrefs.GetInt("lowEffectFlg"));
 		Play.Tap("CloseOptionWindow");
 
-		Play.Fresh_Keep();
+		Play.Restart();
 		Play.Tap("OpenOptionWindow");
 		Play.Wait(0.1f);
 		Assert.Equal("OFF", GameObject.Find("LightEffButton").GetComponent<UILabel>().text);
@@ -112,7 +112,7 @@ public class TownTests
 		Assert.True(ad == null);
 
 		PlayerPrefs.SetInt("NextEventID", 1);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.Equal("Event", Play.Scene);
 		Program.Command("key Escape");
 		Assert.True(Engine.QuitRequested);
@@ -123,10 +123,10 @@ public class TownTests
 	{
 		Play.Home();
 		PlayerPrefs.SetInt("ClearDansion", 7);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.False(Play.Shows("CloseWindow"));
 		PlayerPrefs.SetInt("ClearDansion", 8);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.Contains("Thank you for playing this far!", Play.Screen);
 		Assert.False(Play.Shows("OpenShopWindow"));
 		Play.Tap("PostTwitter");
@@ -139,7 +139,7 @@ public class TownTests
 		Play.Wait(2f);
 		Assert.True(Play.Shows("OpenShopWindow"));
 		Assert.Matches("(Bolton|Amelia|Leon):\n", Scenes.town.text.visibleText);
-		Play.Fresh_Keep();
+		Play.Restart();
 		Assert.False(Play.Shows("CloseWindow"));
 		Play.NoErrors();
 	}
@@ -196,7 +196,7 @@ public class TownTests
 		Assert.Equal(40, PlayerPrefs.GetInt("Unit11"));
 		Play.Tap("ShowDebugButton");
 		Assert.False(Play.Shows("GetGold"));
-		Play.Fresh_Keep();
+		Play.Restart();
 		Play.Tap("OpenBarWindow");
 		Play.Tap("OpenUnitWindow");
 		Assert.Contains("Leon\nKnight\nLv\n40\n", Play.Screen);

@@ -16,7 +16,7 @@ public class TrainingTests
 			for (int s = 0; s < 3; s++) PlayerPrefs.SetInt("UnitItem" + s + "_" + id, -1);
 		}
 		foreach (var k in keys) PlayerPrefs.SetInt(k.key, k.value);
-		Play.Fresh_Keep();
+		Play.Restart();
 	}
 
 	static string Text { get { return Scenes.training.text.text; } }
@@ -38,7 +38,7 @@ public class TrainingTests
 	static string[] Labels(params UILabel[] labels) { return labels.Select(l => l.text).ToArray(); }
 
 	[Fact]
-	public void LevelUpShowsStatsAndPriceThenPaysRaisesThePlaysTheEffectAndReturnsToTheList()
+	public void LevelUpShowsStatsAndPriceThenPaysRaisesTheLevelPlaysTheEffectAndReturnsToTheList()
 	{
 		Save(("Unit3", 2), ("HaveGold", 500));
 		PlayerPrefs.DeleteKey("TrainingTyutorealFlg1");
@@ -169,7 +169,7 @@ public class TrainingTests
 		Assert.True(Play.Shows("ClassChangeButton"));
 
 		// The second class, picked with no, then cancelled.
-		Play.Fresh_Keep();
+		Play.Restart();
 		PlayerPrefs.DeleteKey("NewClass2");
 		PlayerPrefs.SetInt("Unit2", 30);
 		Training();

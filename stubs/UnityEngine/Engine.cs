@@ -57,7 +57,7 @@ namespace UnityEngine
 			pendingScene = null; pendingTap = null; QuitRequested = false;
 			OpenedUrls.Clear(); Errors.Clear();
 			Time.Reset(); Input.Clear();
-			Application.loadedLevel = "";
+			Application.levelName = "";
 		}
 
 		public static void LoadScene(string name) { pendingScene = name; LoadPendingScene(); }
@@ -181,7 +181,7 @@ namespace UnityEngine
 			string name = pendingScene; pendingScene = null;
 			foreach (GameObject go in roots.ToArray()) if (!go.keptOnLoad) DestroyNow(go);
 			destroys.RemoveAll(p => p.obj.destroyed);
-			Application.loadedLevel = name;
+			Application.levelName = name;
 			if (!scenes.TryGetValue(name, out Action build)) { Report(new InvalidOperationException("no scene named " + name)); return; }
 			List<GameObject> before = new List<GameObject>(roots);
 			building = true;

@@ -143,9 +143,9 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		internal static string loadedLevel = "";
+		internal static string levelName = "";
 		public static int targetFrameRate = 60;
-		public static string loadedLevelName { get { return loadedLevel; } }
+		public static string loadedLevelName { get { return levelName; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static SystemLanguage systemLanguage { get { return Engine.Language; } }
 		public static string dataPath { get { return Directory.GetCurrentDirectory(); } }
