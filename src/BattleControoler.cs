@@ -122,9 +122,9 @@ public class BattleControoler : MonoBehaviour {
 		{
 			//時間のオーバーチェック(10分)
 			string timeTxt = PlayerPrefs.GetString("GoldBustTime");
-			long timeTro = Convert.ToInt64(timeTxt);
-		    long nowTime = (DateTime.Now.Ticks - timeTro) / TimeSpan.TicksPerSecond / 60 ;
-			if(nowTime >= 10)
+			long startTime = Convert.ToInt64(timeTxt);
+		    long passedMinutes = (DateTime.Now.Ticks - startTime) / TimeSpan.TicksPerSecond / 60 ;
+			if(passedMinutes >= 10)
 			{
 				PlayerPrefs.SetInt("GoldBust",0);
 			}

@@ -218,13 +218,13 @@ public class ObjectSprite : MonoBehaviour {
 		// hit (2) moves 0.04 with half the angle step for a slower swing.
 		shakeTime += Time.deltaTime;
 		angel = angel + speed; //小さい値の方が動きが細かくなる
-		float diffY = Mathf.Cos(angel);
-		float diffYAmount = amount - (shakeTime / 10);
-		if(diffYAmount < 0.0f){
-			diffYAmount = 0.001f;
+		float diffX = Mathf.Cos(angel);
+		float diffXAmount = amount - (shakeTime / 10);
+		if(diffXAmount < 0.0f){
+			diffXAmount = 0.001f;
 		}
 		this.gameObject.transform.position 
-			= new Vector3(this.gameObject.transform.position.x+(diffY * diffYAmount) * -1.0f,this.gameObject.transform.position.y, this.gameObject.transform.position.z);
+			= new Vector3(this.gameObject.transform.position.x+(diffX * diffXAmount) * -1.0f,this.gameObject.transform.position.y, this.gameObject.transform.position.z);
 		
 		if(shakeTime > 0.2f){
 			GlobalParam.damageUnit[5] = 0;

@@ -200,13 +200,13 @@ public class PlayerPlate : MonoBehaviour {
 		if(GlobalParam.damageUnit[dataIndex] == 1){
 			shakeTime += Time.deltaTime;
 			angel = angel +1; //小さい値の方が動きが細かくなる
-			float diffY = Mathf.Cos(angel);
-			float diffYAmount = amount - (shakeTime / 10);
-			if(diffYAmount < 0.0f){
-				diffYAmount = 0.001f;
+			float diffX = Mathf.Cos(angel);
+			float diffXAmount = amount - (shakeTime / 10);
+			if(diffXAmount < 0.0f){
+				diffXAmount = 0.001f;
 			}
 			this.gameObject.transform.position 
-				= new Vector3(this.gameObject.transform.position.x+(diffY * diffYAmount) * -1.0f,this.gameObject.transform.position.y, this.gameObject.transform.position.z);
+				= new Vector3(this.gameObject.transform.position.x+(diffX * diffXAmount) * -1.0f,this.gameObject.transform.position.y, this.gameObject.transform.position.z);
 			
 			if(shakeTime > 0.2f){
 				GlobalParam.damageUnit[dataIndex] = 0;

@@ -22,35 +22,35 @@ public class QuiteCheckWindowControoler : MonoBehaviour
         itemID = afterItemID;
 
         int unitLv = PlayerPrefs.GetInt("Unit" + unitID);
-        int[] befAfterParam = GetState.GetUnitParam(unitID, unitLv);
-        int[] getParam = GetState.GetUnitParamAfter(unitID, unitLv, afterItemID);
+        int[] beforeParam = GetState.GetUnitParam(unitID, unitLv);
+        int[] afterParam = GetState.GetUnitParamAfter(unitID, unitLv, afterItemID);
 
         //参照ステータスの変更
-        text[0].text = befAfterParam[0].ToString();
-        text[1].text = getParam[0].ToString();
+        text[0].text = beforeParam[0].ToString();
+        text[1].text = afterParam[0].ToString();
         // Exactly one of the three checks matches, so the "after" label always gets the color for
         // up, down or unchanged.
-        if (befAfterParam[0] < getParam[0]) text[1].color = color[0];
-        if (befAfterParam[0] > getParam[0]) text[1].color = color[1];
-        if (befAfterParam[0] == getParam[0]) text[1].color = color[2];
+        if (beforeParam[0] < afterParam[0]) text[1].color = color[0];
+        if (beforeParam[0] > afterParam[0]) text[1].color = color[1];
+        if (beforeParam[0] == afterParam[0]) text[1].color = color[2];
 
-        text[2].text = befAfterParam[1].ToString();
-        text[3].text = getParam[1].ToString();
-        if (befAfterParam[1] < getParam[1]) text[3].color = color[0];
-        if (befAfterParam[1] > getParam[1]) text[3].color = color[1];
-        if (befAfterParam[1] == getParam[1]) text[3].color = color[2];
+        text[2].text = beforeParam[1].ToString();
+        text[3].text = afterParam[1].ToString();
+        if (beforeParam[1] < afterParam[1]) text[3].color = color[0];
+        if (beforeParam[1] > afterParam[1]) text[3].color = color[1];
+        if (beforeParam[1] == afterParam[1]) text[3].color = color[2];
 
-        text[4].text = befAfterParam[2].ToString();
-        text[5].text = getParam[2].ToString();
-        if (befAfterParam[2] < getParam[2]) text[5].color = color[0];
-        if (befAfterParam[2] > getParam[2]) text[5].color = color[1];
-        if (befAfterParam[2] == getParam[2]) text[5].color = color[2]; 
+        text[4].text = beforeParam[2].ToString();
+        text[5].text = afterParam[2].ToString();
+        if (beforeParam[2] < afterParam[2]) text[5].color = color[0];
+        if (beforeParam[2] > afterParam[2]) text[5].color = color[1];
+        if (beforeParam[2] == afterParam[2]) text[5].color = color[2]; 
 
-        text[6].text = befAfterParam[3].ToString();
-        text[7].text = getParam[3].ToString();
-        if (befAfterParam[3] < getParam[3]) text[7].color = color[0];
-        if (befAfterParam[3] > getParam[3]) text[7].color = color[1];
-        if (befAfterParam[3] == getParam[3]) text[7].color = color[2];
+        text[6].text = beforeParam[3].ToString();
+        text[7].text = afterParam[3].ToString();
+        if (beforeParam[3] < afterParam[3]) text[7].color = color[0];
+        if (beforeParam[3] > afterParam[3]) text[7].color = color[1];
+        if (beforeParam[3] == afterParam[3]) text[7].color = color[2];
     }
 
     public void YesButton()

@@ -149,7 +149,7 @@ public class ReportTrapLog : MonoBehaviour
 
 	public int TrapChoice ()
 	{
-		int monsterID = 0;
+		int choiseTrapID = 0;
 		int currentMaxPar = 0;
 		// Cumulative-weight pick. randPar falls in [0, maxEncountPar), and the first entry whose
 		// running sum passes it wins. Example: weights 30,70 with randPar 45 pick the second
@@ -158,11 +158,11 @@ public class ReportTrapLog : MonoBehaviour
 		for (int i = 0; i < enemyDataList.Count; i++) {
 			currentMaxPar += enemyDataList [i].par;
 			if (currentMaxPar > randPar) {
-				monsterID = enemyDataList [i].ID;
+				choiseTrapID = enemyDataList [i].ID;
 				break;
 			}
 		}
-		return monsterID;
+		return choiseTrapID;
 	}
 
 
@@ -742,14 +742,14 @@ public class ReportTrapLog : MonoBehaviour
 			}
 			for (int i = 0; i < GlobalParam.BattleData.GetLength (0); i++) {
 				if (GlobalParam.BattleData [i, 6] == 0 && i != 5) {
-					int damage = GlobalParam.maxHP [i];
+					int healPoint = GlobalParam.maxHP [i];
 					// Adds max HP and then clamps, so the result is always a full heal. The effect
 					// shows the max HP value, not the amount actually restored.
-					GlobalParam.BattleData [i, 3] += damage;
+					GlobalParam.BattleData [i, 3] += healPoint;
 					if (GlobalParam.BattleData [i, 3] > GlobalParam.maxHP [i]) {
 						GlobalParam.BattleData [i, 3] = GlobalParam.maxHP [i];
 					}
-					dansionVewer.ShowHealEffect (i,15,damage);
+					dansionVewer.ShowHealEffect (i,15,healPoint);
 				}
 			}
 

@@ -36,29 +36,29 @@ public class ShowGold : MonoBehaviour {
 	/// a gap of 250 moves by 50 per frame until it drops below 100.
 	/// </summary>
 	private void GetGoldCounter(){
-		int heikin = GlobalParam.haveGold-tmpGetGold;
+		int diff = GlobalParam.haveGold-tmpGetGold;
 		// Each step is smaller than the gap that selects it, so the count never overshoots: a gap
 		// of 9 moves by 1, a gap of 10 moves by 5.
-		if(heikin > 0){
-			if(heikin < 10){
+		if(diff > 0){
+			if(diff < 10){
 				tmpGetGold += 1;
-			}else if(heikin < 100){
+			}else if(diff < 100){
 				tmpGetGold += 5;
-			}else if(heikin < 1000){
+			}else if(diff < 1000){
 				tmpGetGold += 50;
-			}else if(heikin < 10000){
+			}else if(diff < 10000){
 				tmpGetGold += 500;
 			}else{
 				tmpGetGold += 5000;
 			}
-		}else if(heikin < 0){
-			if(heikin > -10){
+		}else if(diff < 0){
+			if(diff > -10){
 				tmpGetGold -= 1;
-			}else if(heikin > -100){
+			}else if(diff > -100){
 				tmpGetGold -= 5;
-			}else if(heikin > -1000){
+			}else if(diff > -1000){
 				tmpGetGold -= 50;
-			}else if(heikin > -10000){
+			}else if(diff > -10000){
 				tmpGetGold -= 500;
 			}else{
 				tmpGetGold -= 5000;
@@ -68,27 +68,27 @@ public class ShowGold : MonoBehaviour {
 	}
 
 	public void GetBloodCounter(){
-		int heikin = nowBloodNum-tmpBloodPoint;
-		if(heikin > 0){
-			if(heikin < 10){
+		int diff = nowBloodNum-tmpBloodPoint;
+		if(diff > 0){
+			if(diff < 10){
 				tmpBloodPoint += 1;
-			}else if(heikin < 100){
+			}else if(diff < 100){
 				tmpBloodPoint += 5;
-			}else if(heikin < 1000){
+			}else if(diff < 1000){
 				tmpBloodPoint += 50;
-			}else if(heikin < 10000){
+			}else if(diff < 10000){
 				tmpBloodPoint += 500;
 			}else{
 				tmpBloodPoint += 5000;
 			}
-		}else if(heikin < 0){
-			if(heikin > -10){
+		}else if(diff < 0){
+			if(diff > -10){
 				tmpBloodPoint -= 1;
-			}else if(heikin > -100){
+			}else if(diff > -100){
 				tmpBloodPoint -= 5;
-			}else if(heikin > -1000){
+			}else if(diff > -1000){
 				tmpBloodPoint -= 50;
-			}else if(heikin > -10000){
+			}else if(diff > -10000){
 				tmpBloodPoint -= 500;
 			}else{
 				tmpBloodPoint -= 5000;

@@ -91,9 +91,9 @@ public class UnityAdsButton : MonoBehaviour
             string str;
             str = PlayerPrefs.GetString("GetBattleShearButtonTime");
             // Unlike the other keys, this one holds DateTime ticks as a number, not a date string.
-            long nowDate = System.Convert.ToInt64(str);
+            long savedTime = System.Convert.ToInt64(str);
             // 経過時間を 分単位に変換
-            long timer = (System.DateTime.Now.Ticks - nowDate)
+            long timer = (System.DateTime.Now.Ticks - savedTime)
                  / (System.TimeSpan.TicksPerSecond) / 60;
 
             // 1440 minutes is one day, so this button comes back once a day.
