@@ -43,7 +43,6 @@ public class TownTests
 		Play.Tap("OpenTempleWindow");
 		Assert.False(GameObject.Find("TempleMenuButton") != null);
 		Play.Wait(1f);
-		string talk = Play.Screen;
 		Talk(30);
 		Assert.Equal(1, PlayerPrefs.GetInt("TrainingTyutorealFlg7"));
 		Assert.NotNull(GameObject.Find("TempleMenuButton"));
